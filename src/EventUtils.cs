@@ -1,0 +1,10 @@
+using Belsaro;
+
+// 全局事件entity
+public static class EventUtils {
+    public static GameEntity globalEventEntity {
+        get {
+            return Contexts.sharedInstance.game.globalEventEntity;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public class Feature : Entitas.Systems
+{
+    public Feature(string name) { }
+    public Feature() { }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class MonsterField : MonoBehaviour {
+
+    [SerializeField]
+    Camera camera;
+
+    [SerializeField]
+    Transform monsterMounter;
+
+    public Monster3DModel model { get; private set; }
+
+    public void Initialize()
+    {
+        AddTargetTextureForCamera();
+    }
+    public RenderTexture GetCameraTargetTexture()
+    {
+        return camera?.targetTexture;
+    }
+    private void AddTargetTextureForCamera()
+    {
+        if (!camera) return;
+        var renderTexture = new RenderTexture(720, 900, 24);
+        camera.targetTexture = renderTexture;
+    }
+    public void SetRenderingEnabled(bool enabled)
+    {
+        if (camera.enabled != enabled)
+        {
+            camera.enabled = enabled;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using Belsaro;
+
+public class MonsterItemPool : GameObjectPool<MonsterItemUITpl>
+{
+  public static MonsterItemPool Instance { get; private set; } = new MonsterItemPool();
+}

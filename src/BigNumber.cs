@@ -41,7 +41,7 @@ public struct BigNumber
 		}
 	}
 
-	public BigNumber(double numVal, int unitVal)
+	public BigNumber(double numVal, int unitVal = 0)
 	{
 		num = numVal;
 		unit = unitVal;

@@ -45,6 +45,8 @@ public class ChallengeMonsterSelectorUITpl : ChallengeMonsterSelectorUITplGen, I
     public void Initialize(GameEntity monsterEntity, ToggleGroup toggleGroup, Action<GameEntity> onSelected)
     {
         monster = monsterEntity;
+        _onSelected = onSelected;
+        c_toggle_selector.group = toggleGroup;
 
         if (monster == null)
             return;

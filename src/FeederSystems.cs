@@ -7,5 +7,6 @@ public class FeederSystems : Feature
         Add(new FeederInitializeSystem(contexts));
 
         Add(new FeederUnlockSystem(contexts));
+        Add(new FeederReactiveSystem(contexts));
     }
 }

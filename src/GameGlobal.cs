@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 public static class GameGlobal
 {
     /// <summary>请求主URL</summary>
-    public static string requestUrl { get; private set; } = "https://game.example/";
+    public static string requestUrl { get; private set; } = System.Environment.GetEnvironmentVariable("GAME_REQUEST_URL") ?? "https://game.example/";
 
     public static string checkForceUpgradeUrl { get; private set; } = requestUrl + "check_force_upgrade.php";
     /// <summary>解锁的怪物-广告因子</summary>

@@ -121,7 +121,7 @@ public static class LogUtils
         {
             return;
         }
-        GameService.JsonPost("log/api/v1.0/log_online_v110");
+        GameService.JsonPost("log/api/v1.0/log_online_v110", null);
     }
 
     ///记录用户跟踪信息
@@ -131,7 +131,7 @@ public static class LogUtils
         {
             return;
         }
-        if(trace_id == NewUserTrace.None)
+        if(trace_id == NewUserTrace.Unknown)
         {
             return;
         }

@@ -114,7 +114,7 @@ public class MainPageBadgeUITpl : MainPageBadgeUITplGen
 
         UpdateBadgeList();
 
-        RedDotCheckManager.Instance.SwitchDotState(RedDotType.RedDot_5, false);
+        RedDotCheckManager.Instance.SwitchDotState(RedCheckType.Badge, false);
     }
 
     protected override void OnHide()

@@ -107,7 +107,7 @@ public class MainPageChallengeUITpl : UIBinderGenerator.MainPageChallengeUITplGe
 
         MonsterUtils.ForeachMonster(monsterEntity => {
             var selectorView = ChallengeMonsterSelectorPool.Instance.Spawn(c_scrollview_monster_selector.content);
-            selectorView.Initialize(monsterEntity, c_togglegroup_monster_selector);
+            selectorView.Initialize(monsterEntity, c_togglegroup_monster_selector, ShowContentForMonster);
             selectorView.SetVisible(true);
             _mapMonsterSelector[monsterEntity.monster.id] = selectorView;
         });
@@ -256,7 +256,7 @@ public class MainPageChallengeUITpl : UIBinderGenerator.MainPageChallengeUITplGe
             _particle_showed = false;
             c_mask_breakthrouth.gameObject.SetActiveIfNeeded(true);
             _mask_breakthrough_anim.Play("shenshoutupo_01");
-            RedDotCheckManager.Instance.Check(RedDotType.Breackthrough);
+            RedDotCheckManager.Instance.Check(RedCheckType.Challenge);
         });
     }
     #endregion

@@ -188,7 +188,7 @@ public class MainPageTechUITpl :
             return c_spriteatlas_tech_icon.GetSprite("img_tech_icon_0");
         }
 
-        return MonsterPortraitManager.Instance.GetCirclePortrait(monsterId);
+        return MonsterPortraitManager.Instance.GetCirclePortrait(monsterId, true);
     }
 
     protected override void _OnClickButton_one_key_unlock()

@@ -309,6 +309,12 @@ public class MainUIScene : UIBinderGenerator.MainUISceneGen, IMoneyListener, IDi
         GuideManager.FromInstance().StartNewbieGuideIfNeeded();
     }
 
+    protected override void _OnClickButton_user_portrait()
+    {
+        base._OnClickButton_user_portrait();
+        PopUpManager.FromInstance().AddPopUp(UserCreateUIDialog.Instance, showBackImage: true, closeWhenClickBack: true);
+    }
+
     protected override void _OnClickButton_settings()
     {
         base._OnClickButton_settings();

@@ -429,7 +429,7 @@ public static class MonsterUtils
         }
     }
     
-    public static string GetName(GameEntity monsterEntity)
+    public static string GetName(this GameEntity monsterEntity)
     {
         return monsterEntity != null && monsterEntity.hasMonster
             ? monsterEntity.monster.config.name
@@ -449,7 +449,7 @@ public static class MonsterUtils
         return target;
     }
     
-    public static int GetWeight(GameEntity monsterEntity)
+    public static int GetWeight(this GameEntity monsterEntity)
     {
         return monsterEntity != null && monsterEntity.hasWeight
             ? monsterEntity.weight.value
@@ -483,7 +483,7 @@ public static class MonsterUtils
         return GetBreakthroughLevel(GetMonster(monsterId));
     }
 
-    public static int GetBreakthroughLevel(GameEntity monsterEntity)
+    public static int GetBreakthroughLevel(this GameEntity monsterEntity)
     {
         return monsterEntity != null && monsterEntity.hasBreakthrough ? monsterEntity.breakthrough.level : 0;
     }

@@ -37,7 +37,7 @@ public class OutputUpdateSystem : ReactiveSystem<GameEntity>
             addValue *= e.outputValueMultipliers.multipliers[OutputValueMultiplierType.Total];
         }
         
-        var outputTime = e.monster.config.base_time;
+        double outputTime = e.monster.config.base_time;
         if (e.hasOutputTimeMultipliers)
         {
             outputTime *= e.outputTimeMultipliers.multipliers[OutputTimeMultiplierType.Total];

@@ -89,7 +89,7 @@ public static class PlatformHelper
         {
             // Outside a device, this returns a fixed JSON object with the same field names, so
             // callers can still parse the result.
-            return JsonConvert.SerializeObject(new { os = "editor", os_version = "test", network_type = "test", platform = "windows" });
+            return JsonConvert.SerializeObject(new { os = "editor", os_version = "test", network_type = "test", platform = "windows", brand = "editor", model = "editor", version = "test" });
         }
     }
 

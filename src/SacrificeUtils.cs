@@ -280,6 +280,7 @@ public static class SacrificeUtils
         {
             SendSacrificeRequest(true);
         }
+        UserUtils.OnSuperSacrificeCheckBadge();
     }
     private static void OnSacrificeRequestSuccess(JObject data)
     {

@@ -100,7 +100,7 @@ public class TestUIDialog : UIBinderGenerator.TestUIDialogGen
         if (_param > 0 && _param < 100)
         {
             var offset = _param * 3600;
-            GameGlobal.offline_time = TimeUtil.now - offset;
+            GameGlobal.offline_time = offset;
             if (GameGlobal.offline_time > 0)
             {
                 CloseDialog();

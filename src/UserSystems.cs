@@ -8,5 +8,6 @@ public class UserSystems : Feature {
         Add(new UserTotalOutputUpdateSystem(contexts));
         Add(new UserLevelUpdateSystem(contexts));
         Add(new UserScoreUpdateSystem(contexts));
+        Add(new UserDoubleBuffReactiveSystem(contexts));
     }
 }

@@ -1,6 +1,7 @@
 /*
  * Base of a reusable part of a view (pages, list items, flows). Awake calls OnAwake. SetVisible(true)
- * activates it and calls OnShow every time; SetVisible(false) deactivates it and then calls OnHide.
+ * activates it and calls OnShow every time; SetVisible(false) deactivates it and then calls OnHide
+ * when it had been shown, so a page that was never shown does not undo what OnShow would have done.
  */
 using UnityEngine;
 
@@ -8,6 +9,8 @@ namespace Belsaro
 {
 	public class UITemplate : MonoBehaviour
 	{
+		private bool _shown;
+
 		public RectTransform rectTransform => transform as RectTransform;
 
 		protected virtual void Awake()
@@ -44,10 +47,12 @@ namespace Belsaro
 			gameObject.SetActive(visible);
 			if (visible)
 			{
+				_shown = true;
 				OnShow();
 			}
-			else
+			else if (_shown)
 			{
+				_shown = false;
 				OnHide();
 			}
 		}

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 // Tests that boot the game share its statics and the Player's files: none of them run in parallel.
@@ -54,17 +55,8 @@ namespace Game.Tests
         }
 
         /// <summary>The checkout's root, which holds Assets/.</summary>
-        public static string Root
-        {
-            get
-            {
-                var dir = new DirectoryInfo(AppContext.BaseDirectory);
-                while (!Directory.Exists(Path.Combine(dir.FullName, "Assets")))
-                {
-                    dir = dir.Parent;
-                }
-                return dir.FullName;
-            }
-        }
+        public static string Root => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(ThisFile()), "..", ".."));
+
+        static string ThisFile([CallerFilePath] string path = "") => path;
     }
 }

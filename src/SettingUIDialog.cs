@@ -33,6 +33,12 @@ public class SettingUIDialog : UIBinderGenerator.SettingUIDialogGen
         base.CloseDialog();
     }
 
+    protected override void _OnClickButton_close()
+    {
+        base._OnClickButton_close();
+        CloseDialog();
+    }
+
     protected override void _OnClickButton_in()
     {
         base._OnClickButton_in();

@@ -144,6 +144,7 @@ public class UserCreateUIDialog : UserCreateUIDialogGen
     void OnCreateSuccessfully(JObject data)
     {
         UserUtils.UpdateUserBaseInfoWithData(data);
+        MainUIScene.Instance.UpdateNameView();
 
         Prompt.AutoAlert(Lang.Get("USER_CREATE_RESULT_SUCCESS"));
 

@@ -1,6 +1,6 @@
 /*
- * Music and sound effects. There is no audio device here: it keeps the volume, mute and pause state
- * and writes one log line for each sound or music it plays. A muted sound or music is not played.
+ * Music and sound effects. There is no audio device here: it keeps the volume and mute state and
+ * writes one log line for each sound or music it plays. A muted sound or music is not played.
  */
 using System;
 using UnityEngine;
@@ -15,10 +15,6 @@ namespace Belsaro
 
         public bool SoundMuted { get; set; }
 
-        public bool MusicPaused { get; private set; }
-
-        public string CurrentMusic { get; private set; }
-
         public void PlaySound(string file, bool loop = false, float volume = 1f, float fadeTime = 0f, Transform follow = null, Action onFinished = null, float delay = 0f)
         {
             if (SoundMuted)
@@ -28,8 +24,6 @@ namespace Belsaro
 
         public void PlayMusic(string file, bool loop)
         {
-            CurrentMusic = file;
-            MusicPaused = false;
             if (MusicMuted)
                 return;
             Debug.Log(string.Format("[AudioManager] PlayMusic {0} loop={1}", file, loop));
@@ -37,12 +31,10 @@ namespace Belsaro
 
         public void PauseMusic()
         {
-            MusicPaused = true;
         }
 
         public void UnPauseMusic()
         {
-            MusicPaused = false;
         }
     }
 }

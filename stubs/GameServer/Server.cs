@@ -18,7 +18,7 @@ namespace GameServer
         const int HeavenCdTime = 3 * 60 * 60;       // sacrifice cool-down, seconds
         const double SpeedCostPerMinute = 1.0;      // diamonds per minute of remaining cool-down
         const int GuideRewardDiamonds = 100;        // newbie guide reward
-        const double NewUserMoney = 100;            // plain money of a new user; monster 1 starts unlocked
+        const double NewUserMoney = 100;            // plain money of a new user; monster 1 starts locked and affordable
         const int MonsterCount = 10;
 
         sealed class User
@@ -229,7 +229,7 @@ namespace GameServer
             JArray monsters = new JArray();
             for (int id = 1; id <= MonsterCount; id++)
             {
-                monsters.Add(new JObject { ["id"] = id, ["weight"] = id == 1 ? 1 : 0, ["breakthrough_level"] = 0, ["feed_cost_reduce_rate"] = 1.0 });
+                monsters.Add(new JObject { ["id"] = id, ["weight"] = 0, ["breakthrough_level"] = 0, ["feed_cost_reduce_rate"] = 1.0 });
             }
             JObject data = new JObject
             {

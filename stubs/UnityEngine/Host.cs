@@ -61,7 +61,7 @@ namespace UnityEngine
 
         public static void Focus(bool focus) => Engine.Focus(focus);
 
-        // One line an active object: indent by depth, name, then its text, toggle state and a disabled control.
+        // One line an active object: indent by depth, name, then its text, a hidden (disabled) image, toggle state and a disabled control.
         public static string Show()
         {
             var sb = new StringBuilder();
@@ -72,6 +72,8 @@ namespace UnityEngine
                 sb.Append(' ', depth * 2).Append(go.name);
                 var text = go.GetComponent<Text>();
                 if (text != null && text.enabled) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+                var image = go.GetComponent<Image>();
+                if (image != null && !image.enabled) sb.Append(" hidden");
                 var input = go.GetComponent<InputField>();
                 if (input != null) sb.Append(" input=\"").Append(input.text).Append('"');
                 var toggle = go.GetComponent<Toggle>();

@@ -71,7 +71,7 @@ namespace Game.Tests
             Assert.Equal("$$Z", BigNumber.getUnitName(100000));
         }
 
-        static void Loads<K, V>(GameConfigManager<K, V> manager) where V : IGameConfig, new()
+        static void Loads<K, V>(GameConfigManager<K, V> manager) where V : class, IGameConfig, new()
         {
             Assert.NotEmpty(manager.ConfigMap);
             var first = manager.ConfigMap.First();

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Threading.Tasks;
 using Belsaro;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json.Linq;
@@ -113,22 +112,23 @@ namespace Game.Tests
             {
                 var dir = GuideDone("t1");
                 var test = "tap Button_test\nwait 0.1\n";
-                var steps = Steps(PlayerRun.Run("", Login("t1") +
+                var steps = Steps(PlayerRun.Run("", Login("t1") + "tap Button_unlock[0]\nwait 1\n" +
                     test + "type input_param 2\ntap Panel_test/Button_output\nwait 0.2\nshow\n" +
                     test + "type input_param 3\ntap Panel_test/Button_offline\nwait 0.2\nshow\ntap Button_exit\nwait 0.2\n" +
                     test + "type input_param x\ntap Panel_test/Button_diamond\nwait 0.5\nshow\n" +
                     test + "type input_param 5\ntap Panel_test/Button_diamond\nwait 0.5\nshow\n" +
                     test + "tap Panel_test/Button_reset\nwait 0.5\nshow\n", dir, server.Url));
                 var shows = steps.Where(s => s.StartsWith("show")).ToArray();
-                // The new user has 102 money and 2/s: 2 hours of output more.
-                Assert.Contains("Text_coin_num \"1.450万\"", shows[0]);
+                // 100 money less 10 for monster 1, which makes 2/s: 2 hours of output more.
+                Assert.Contains("Text_coin_num \"1.449万\"", shows[0]);
                 Assert.Contains("Text_time \"03:00:00\"", Popups(shows[1]));
                 Assert.Contains("Text_diamond_num \"0\"", shows[2]);
                 Assert.Contains("Text_diamond_num \"5\"", shows[3]);
                 Assert.Contains("Text_msg \"清除成功\"", shows[4]);
                 Assert.Equal("{}", File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")));
                 using var http = new HttpClient();
-                var info = JObject.Parse(http.PostAsync(server.Url + "game/api/v1.0/user/userinfo?openid=t1", null).Result.Content.ReadAsStringAsync().Result);
+                var reply = http.Send(new HttpRequestMessage(HttpMethod.Post, server.Url + "game/api/v1.0/user/userinfo?openid=t1"));
+                var info = JObject.Parse(new StreamReader(reply.Content.ReadAsStream()).ReadToEnd());
                 Assert.Equal(0, (int)info["data"]["diamond_count"]);
             }
             finally
@@ -178,7 +178,7 @@ namespace Game.Tests
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             listener.Start();
             var zip = PatchZip();
-            Task.Run(() =>
+            new System.Threading.Thread(() =>
             {
                 try
                 {
@@ -192,7 +192,7 @@ namespace Game.Tests
                 }
                 catch (HttpListenerException) { }
                 catch (ObjectDisposedException) { }
-            });
+            }) { IsBackground = true }.Start();
             try
             {
                 UpdateClient Run(string file)

@@ -26,9 +26,11 @@ namespace Game.Tests
         [Fact]
         public void J01_LaunchLoadsAndShowsTheLoginScene()
         {
-            var output = PlayerRun.Run(Offline, "wait 2\nshow\n");
-            Assert.Contains("LoginUIScene", output);
-            Assert.Contains("Button_login", output);
+            var output = PlayerRun.Run(Offline, "show\nwait 1.5\nshow\n");
+            Assert.Contains("LoadingUIScene", Shown(output, 0));
+            Assert.Contains("Image_progress_bar_fill", Shown(output, 0));
+            Assert.Contains("LoginUIScene", Shown(output, 1));
+            Assert.Contains("Button_login", Shown(output, 1));
         }
 
         [Fact]
@@ -122,16 +124,16 @@ namespace Game.Tests
         public void J09_MainTabsSwitchPages()
         {
             var output = PlayerRun.Run(Offline, Login + "tap MainTab_tech/Toggle_icon\nwait 0.2\nshow\n" +
-                "tap MainTab_sacrifice/Toggle_icon\nwait 0.2\nshow\n");
+                "tap MainTab_badge/Toggle_icon\nwait 0.2\nshow\n");
             var tech = Shown(output, 0);
             Assert.Contains("MainPage_tech", tech);
             Assert.DoesNotContain("MainPage_monster", tech);
             Assert.DoesNotContain("Subtop_view", tech);
             Assert.Contains("Top_view", tech);
-            var sacrifice = Shown(output, 1);
-            Assert.Contains("MainPage_sacrifice", sacrifice);
-            Assert.DoesNotContain("MainPage_tech", sacrifice);
-            Assert.DoesNotContain("Top_view", sacrifice);
+            var badge = Shown(output, 1);
+            Assert.Contains("MainPage_badge", badge);
+            Assert.DoesNotContain("MainPage_tech", badge);
+            Assert.DoesNotContain("Top_view", badge);
         }
 
         [Fact]

@@ -100,12 +100,13 @@ namespace Game.Tests
             var server = GameServer.Server.Start(PlayerRun.FreePort());
             try
             {
-                // Sacrifice, the day's free (ad) speed-up, money from the test dialog, sacrifice again: now only diamonds speed up.
+                // After the first sync (5 s): sacrifice, the day's free (ad) speed-up, history money from the test dialog,
+                // sacrifice again: now only diamonds speed up.
                 var test = "tap MainTab_monsters/Toggle_icon\ntap Button_test\ntype input_param 2000000000\ntap Button_output\n";
-                var output = PlayerRun.Run("--no-update-patch", Login("d1") + "tap MainTab_sacrifice/Toggle_icon\nwait 1.2\n" +
-                    "tap Button_do_sacrifice\nwait 0.3\ntap Button_sacrifice_normal\nwait 1.2\ntap Button_ok\ntap Button_speedup_ad\nwait 0.5\n" +
-                    test + test + test + "tap MainTab_sacrifice/Toggle_icon\nwait 1.2\ntap Button_do_sacrifice\nwait 0.3\n" +
-                    "tap Button_sacrifice_normal\nwait 1.2\ntap Button_ok\ntap Button_speedup_diamond\nwait 0.5\nshow\ntap Button_ok\nwait 0.3\nshow\n" +
+                var output = PlayerRun.Run("--no-update-patch", Login("d1") + "tap MainTab_sacrifice/Toggle_icon\nwait 3\n" +
+                    "tap Button_do_sacrifice\nwait 0.3\ntap Button_sacrifice_normal\nwait 1.5\ntap Button_ok\nwait 0.3\ntap Button_speedup_ad\nwait 0.5\n" +
+                    test + test + test + test + "tap MainTab_sacrifice/Toggle_icon\nwait 1.2\ntap Button_do_sacrifice\nwait 0.3\n" +
+                    "tap Button_sacrifice_normal\nwait 1.5\ntap Button_ok\nwait 0.3\ntap Button_speedup_diamond\nwait 0.5\nshow\ntap Button_ok\nwait 0.3\nshow\n" +
                     "tap Button_close\ntap MainTab_monsters/Toggle_icon\ntap Button_test\ntype input_param 500\ntap Panel_test/Button_diamond\nwait 0.5\n" +
                     "tap MainTab_sacrifice/Toggle_icon\ntap Button_speedup_diamond\nwait 0.5\ntap Button_ok\nwait 1.2\nshow\n" +
                     "tap MainTab_monsters/Toggle_icon\nwait 0.2\nshow\n", Seed(100, 4, openId: "d1"), server.Url);
@@ -188,7 +189,7 @@ namespace Game.Tests
         [Fact]
         public void J37_RankRisesWhenHistoryMoneyPassesTheThreshold()
         {
-            var output = PlayerRun.Run(Offline, Login() + "show\nwait 3\nshow\n", Seed(992, 0));
+            var output = PlayerRun.Run(Offline, Login() + "show\ntap Button_test\ntype input_param 1\ntap Button_output\nwait 0.2\nshow\n", Seed(500, 0));
             var shows = Shows(output);
             Assert.Contains("Text_user_level \"一重天一层\"", shows[0]);
             Assert.Contains("Text_user_level \"一重天二层\"", shows[1]);

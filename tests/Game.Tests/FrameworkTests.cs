@@ -110,9 +110,6 @@ namespace Game.Tests
         [Fact]
         public void EveryRegisteredViewLoadsWithEveryBoundName()
         {
-            var dataDir = PlayerRun.NewDataDir();
-            var oldDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             var progress = new List<float>();
             bool finished = false;
             try
@@ -120,8 +117,7 @@ namespace Game.Tests
                 var log = Captured(() =>
                 {
                     // The Player's start loads them once; then load them all again through the same call.
-                    Program.Boot(true, false, false);
-                    Host.Wait(1.5f);
+                    PlayerRun.BootInProcess();
                     CommonAssetLoaderManager.Instance.LoadModules(() => finished = true, progress.Add);
                     for (int i = 0; i < 50 && !finished; i++) Host.Wait(0.1f);
                 });
@@ -134,7 +130,6 @@ namespace Game.Tests
             finally
             {
                 Host.Reset();
-                Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDir);
             }
         }
 

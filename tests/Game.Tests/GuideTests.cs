@@ -4,13 +4,13 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
+using static Game.Tests.PlayerRun;
+
 namespace Game.Tests
 {
     public class GuideTests
     {
         const string Login = "wait 2\ntype Input_passport p1\ntap Button_login\nwait 2\n";
-
-        static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
 
         static string Saved(string dataDir, string key)
         {

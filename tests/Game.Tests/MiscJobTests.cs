@@ -10,11 +10,12 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.PlayerRun;
+
 namespace Game.Tests
 {
     public class MiscJobTests
     {
-        const string Offline = "--offline --no-update-patch";
 
         // A data folder whose newbie guide is done for that user, so no guide covers the main scene.
         static string GuideDone(string openId)
@@ -23,8 +24,6 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"guide_0_" + openId + "\":[\"string\",\"OTktMA==\"]}");
             return dir;
         }
-
-        static string Login(string id) => $"wait 2\ntype Input_passport {id}\ntap Button_login\nwait 2\n";
 
         // What each command printed, in order ("tap X" → its lines, "show" → the screen).
         static string[] Steps(string output) => output.Split("\n> ");

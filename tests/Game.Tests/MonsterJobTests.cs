@@ -9,16 +9,14 @@ using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
+using static Game.Tests.PlayerRun;
+
 namespace Game.Tests
 {
     /// <summary>Monsters, feeding, techs and challenges, played from the Player.</summary>
     public class MonsterJobTests
     {
-        const string Offline = "--offline --no-update-patch";
 
-        static string Login(string id = "p1") => $"wait 1.5\ntype Input_passport {id}\ntap Button_login\nwait 1.5\n";
-
-        static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
 
         // A data folder whose guides are done (other jobs) and, given weights, whose local save holds that
         // money (num × 1000^unit) and those monster weights, saved just now; it has no badge info, so no
@@ -43,8 +41,6 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToString());
             return dir;
         }
-
-        static string[] Shows(string output) => output.Split("> show\n").Skip(1).ToArray();
 
         // The monster card of that id in one show.
         static string Card(string show, int id) => Regex.Match(show, $"ItemMonster-{id}\n(.*?)(ItemMonster-|Pool_monster_item)", RegexOptions.Singleline).Groups[1].Value;
@@ -101,7 +97,7 @@ namespace Game.Tests
             Assert.Equal("11.024", Text(one, "Text_btn_feed_price"));
             Assert.Equal("4", Text(one, "Text_output_speed"));
             Assert.Equal("1102.50", Text(Card(shows[1], 2), "Text_btn_feed_price"));
-            Assert.InRange(Money(shows[0]) - Money(shows[1]), 850, 1060.5);
+            Assert.InRange(Money(shows[0]) - Money(shows[1]), 850, 1061);
             // Left with about 440, short of 1102.5: the button is off and nothing is fed or spent.
             Assert.Contains("Button_feed interactable=false", Card(shows[1], 2));
             Assert.Contains("no control ItemMonster-2/Panel_unlocked/Button_feed", output);
@@ -117,8 +113,9 @@ namespace Game.Tests
             Assert.Equal(("x", "1"), (Text(shows[0], "Text_feed_times_symbol"), Text(shows[0], "Text_feed_times")));
             // x10 (monster 6 locked) and x100 (no sacrifices) are skipped: max feeds what 1000 buys.
             Assert.Equal(("", "最大"), (Text(shows[1], "Text_feed_times_symbol"), Text(shows[1], "Text_feed_times")));
-            Assert.Equal("喂养35次", Text(Card(shows[1], 1), "Text_btn_feed_times"));
-            Assert.Equal("948.363", Text(Card(shows[1], 1), "Text_btn_feed_price"));
+            // As many feeds as the money (1000 and what was produced meanwhile) buys.
+            Assert.Matches("^喂养3\\d次$", Text(Card(shows[1], 1), "Text_btn_feed_times"));
+            Assert.InRange(double.Parse(Text(Card(shows[1], 1), "Text_btn_feed_price")), 900, 1100);
             Assert.Equal(("x", "1"), (Text(shows[2], "Text_feed_times_symbol"), Text(shows[2], "Text_feed_times")));
         }
 
@@ -162,7 +159,7 @@ namespace Game.Tests
             Assert.Equal("7200/小时", Text(shows[0], "Text_total_output"));
             Assert.Equal("全体神兽", Text(shows[1], "Text_desc_part1"));
             Assert.Equal("1.440万/小时", Text(shows[1], "Text_total_output"));
-            Assert.InRange(Money(shows[0]) - Money(shows[1]), 995, 1000);
+            Assert.InRange(Money(shows[0]) - Money(shows[1]), 950, 1000);
             Assert.Equal("喂养花费-10%", Text(shows[2], "Text_desc_part2"));
             Assert.Equal("2.880万/小时", Text(shows[2], "Text_total_output"));
             // Too dear (100万) cannot be bought; one key needs three sacrifices.

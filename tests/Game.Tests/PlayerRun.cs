@@ -1,9 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using UnityEngine;
 using Xunit;
 
 // Tests that boot the game share its statics and the Player's files: none of them run in parallel.
@@ -14,6 +18,15 @@ namespace Game.Tests
     /// <summary>Runs the Player as a player would: its own scene setup, typed commands, its printed output.</summary>
     public static class PlayerRun
     {
+        public const string Offline = "--offline --no-update-patch";
+
+        public static string Login(string id = "p1") => $"wait 2\ntype Input_passport {id}\ntap Button_login\nwait 2\n";
+
+        public static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
+
+        /// <summary>What each `show` printed, in order.</summary>
+        public static string[] Shows(string output) => output.Split("> show\n").Skip(1).ToArray();
+
         public static string Run(string args, string commands, string dataDir = null, string serverUrl = null)
         {
             var player = Path.Combine(AppContext.BaseDirectory, "Player.dll");
@@ -36,6 +49,34 @@ namespace Game.Tests
             var output = process.StandardOutput.ReadToEnd();
             Assert.True(process.WaitForExit(120000), "the Player did not end");
             return output + error.Result;
+        }
+
+        /// <summary>Boots the game in this process as the Player does (offline, no version check), unless it runs:
+        /// after a Host.Reset it starts afresh, with new contexts and new singletons.</summary>
+        public static void BootInProcess()
+        {
+            if (UnityEngine.Object.FindObjectOfType<GameRunner>() != null)
+            {
+                return;
+            }
+            Directory.SetCurrentDirectory(Root);
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", NewDataDir());
+            Host.Reset();
+            Contexts.sharedInstance = new Contexts();
+            foreach (var type in typeof(GameRunner).Assembly.GetTypes())
+            {
+                var singleton = type.BaseType;
+                if (type != typeof(RedDotCheckManager) && singleton != null && singleton.IsGenericType && singleton.GetGenericTypeDefinition() == typeof(Belsaro.Singleton<>))
+                {
+                    singleton.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                }
+            }
+            Program.Boot(true, false, false);
+            var end = DateTime.UtcNow.AddSeconds(5);
+            while (!(LoginUIScene.Instance != null && LoginUIScene.Instance.gameObject.activeInHierarchy) && DateTime.UtcNow < end)
+            {
+                Host.Frame();
+            }
         }
 
         public static string NewDataDir()

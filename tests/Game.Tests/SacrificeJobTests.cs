@@ -6,16 +6,14 @@ using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
+using static Game.Tests.PlayerRun;
+
 namespace Game.Tests
 {
     /// <summary>Sacrifice, badges, offline reward, red dots, rank and double buff, played from the Player.</summary>
     public class SacrificeJobTests
     {
-        const string Offline = "--offline --no-update-patch";
 
-        static string Login(string id = "p1") => $"wait 2\ntype Input_passport {id}\ntap Button_login\nwait 2\n";
-
-        static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
 
         // A local save of openId: money = history money, monster 1 at weight 1, saved secondsAgo; the newbie
         // and sacrifice guides done (they are other jobs); extra fields replace the save's.
@@ -44,7 +42,6 @@ namespace Game.Tests
         }
 
         // The outputs of the show commands, in order.
-        static string[] Shows(string output) => output.Split("> show\n").Skip(1).ToArray();
 
         // The red dot line of a main tab in one show.
         static string Dot(string show, string tab) =>

@@ -12,11 +12,12 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.PlayerRun;
+
 namespace Game.Tests
 {
     public class StartJobTests
     {
-        const string Offline = "--offline --no-update-patch";
         const string Login = "wait 1.2\ntype Input_passport p1\ntap Button_login\nwait 1.2\n";
         const string Overlay = "NetWaitingUI(Clone)\n    Image_mask";
 
@@ -164,13 +165,7 @@ namespace Game.Tests
 
         static void Boot()
         {
-            if (UnityEngine.Object.FindObjectOfType<GameRunner>() == null)
-            {
-                Directory.SetCurrentDirectory(PlayerRun.Root);
-                Environment.SetEnvironmentVariable("GAME_DATA_DIR", PlayerRun.NewDataDir());
-                Program.Boot(true, false, false);
-                Pump(() => LoginUIScene.Instance != null && LoginUIScene.Instance.gameObject.activeInHierarchy);
-            }
+            BootInProcess();
             GameRunner.Instance.OfflineMode = true;
         }
 

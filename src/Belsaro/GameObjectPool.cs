@@ -1,9 +1,9 @@
 /*
  * Pool of copies of one template GameObject, handed out as their component T. The first template set
  * is kept, since every copy's OnAwake sets it again. Spawn reuses a despawned copy or instantiates
- * the template, puts it under the given parent and activates it. Despawn deactivates a copy (a null one: nothing) and keeps
- * it for reuse, under the given parent or else the pool root; the list form does this for each and
- * clears the list. DespawnToHideLayer keeps it under the hide layer instead.
+ * the template, puts it under the given parent and activates it. Despawn deactivates a copy (a null
+ * one: nothing) and keeps it for reuse, under the given parent or else the pool root; the list form
+ * does this for each and clears the list. DespawnToHideLayer keeps it under the hide layer instead.
  */
 using System.Collections.Generic;
 using UnityEngine;

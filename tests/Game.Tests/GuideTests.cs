@@ -29,11 +29,7 @@ namespace Game.Tests
                 ["money_count"] = 1, ["money_unit"] = 3, ["history_money_count"] = 100, ["history_money_unit"] = historyMoneyUnit,
                 ["anim_list"] = anims,
             };
-            var prefs = new JObject { ["save_local_player"] = new JArray("string", B64(save.ToString())) };
-            foreach (var g in guidesDone) prefs[$"guide_{g}_local_player"] = new JArray("string", B64("99-0"));
-            var dir = PlayerRun.NewDataDir();
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToString());
-            return dir;
+            return SavedDataDir("local_player", guidesDone, save);
         }
 
         [Fact]

@@ -16,14 +16,8 @@ namespace Game.Tests
 {
     public class MiscJobTests
     {
-
         // A data folder whose newbie guide is done for that user, so no guide covers the main scene.
-        static string GuideDone(string openId)
-        {
-            var dir = PlayerRun.NewDataDir();
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"guide_0_" + openId + "\":[\"string\",\"OTktMA==\"]}");
-            return dir;
-        }
+        static string GuideDone(string openId) => SavedDataDir(openId, new[] { 0 });
 
         // What each command printed, in order ("tap X" → its lines, "show" → the screen).
         static string[] Steps(string output) => output.Split("\n> ");

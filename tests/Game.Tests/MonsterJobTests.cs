@@ -16,30 +16,18 @@ namespace Game.Tests
     /// <summary>Monsters, feeding, techs and challenges, played from the Player.</summary>
     public class MonsterJobTests
     {
-
-
         // A data folder whose guides are done (other jobs) and, given weights, whose local save holds that
         // money (num × 1000^unit) and those monster weights, saved just now; it has no badge info, so no
         // badge (another job) multiplies the outputs checked here.
         static string Seed(double money = 0, int unit = 0, string openId = "local_player", params int[] weights)
         {
-            var v = B64("99-0");
-            var prefs = new JObject();
-            for (int g = 0; g < 3; g++) prefs[$"guide_{g}_{openId}"] = new JArray("string", v);
-            if (weights.Length > 0)
+            var save = weights.Length == 0 ? null : new JObject
             {
-                var save = new JObject
-                {
-                    ["money_count"] = money, ["money_unit"] = unit, ["history_money_count"] = money, ["history_money_unit"] = unit,
-                    ["money_tech_info"] = "", ["history_money_tech_info"] = "",
-                    ["anim_list"] = new JArray(Enumerable.Range(1, 10).Select(i => new JObject { ["id"] = i, ["weight"] = i <= weights.Length ? weights[i - 1] : 0 })),
-                };
-                prefs["save_" + openId] = new JArray("string", B64(save.ToString()));
-                prefs["save_time_" + openId] = new JArray("string", B64(DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString()));
-            }
-            var dir = PlayerRun.NewDataDir();
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToString());
-            return dir;
+                ["money_count"] = money, ["money_unit"] = unit, ["history_money_count"] = money, ["history_money_unit"] = unit,
+                ["money_tech_info"] = "", ["history_money_tech_info"] = "",
+                ["anim_list"] = new JArray(Enumerable.Range(1, 10).Select(i => new JObject { ["id"] = i, ["weight"] = i <= weights.Length ? weights[i - 1] : 0 })),
+            };
+            return SavedDataDir(openId, new[] { 0, 1, 2 }, save);
         }
 
         // The monster card of that id in one show.

@@ -9,33 +9,15 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The rules under monsters, feeding, techs and challenges, on the game's own classes.</summary>
-    public class MonsterRuleTests : IDisposable
+    public class MonsterRuleTests : GameWorld
     {
-        readonly string _oldDataDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-
         public MonsterRuleTests()
         {
-            Directory.SetCurrentDirectory(PlayerRun.Root);
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", PlayerRun.NewDataDir());
-            Host.Reset();
-            Contexts.sharedInstance = new Contexts();
-            Contexts.sharedInstance.game.SetUser("u1", "u1", "n", 0);
             Contexts.sharedInstance.game.SetFeeder(new FeederOption { type = FeederType.One, feedTimes = 1, showText = "1", unlocked = true });
-            MonsterUtils.CreateAllMonsters();
-            for (int i = 1; i <= 10; i++) MonsterUtils.UpdateWeight(i, 0);
             User.ReplaceMoney(BigNumber.zero);
         }
 
-        public void Dispose()
-        {
-            Host.Reset();
-            Contexts.sharedInstance = new Contexts();
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _oldDataDir);
-        }
-
-        static GameEntity User => UserUtils.userEntity;
         static GameEntity M(int id) => MonsterUtils.GetMonster(id);
-        static double D(BigNumber n) => n.ToDouble();
         static double Mult(int id, OutputValueMultiplierType type) => D(M(id).outputValueMultipliers.multipliers[type]);
 
         [Fact]

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -77,6 +78,25 @@ namespace Game.Tests
             {
                 Host.Frame();
             }
+        }
+
+        /// <summary>A new data folder whose local save (PlayerPrefs.json) holds, for openId, those guides done
+        /// and, when given, that user save, made secondsAgo.</summary>
+        public static string SavedDataDir(string openId, int[] guidesDone, JObject save = null, int secondsAgo = 0)
+        {
+            var prefs = new JObject();
+            foreach (var g in guidesDone)
+            {
+                prefs[$"guide_{g}_{openId}"] = new JArray("string", B64("99-0"));
+            }
+            if (save != null)
+            {
+                prefs["save_" + openId] = new JArray("string", B64(save.ToString()));
+                prefs["save_time_" + openId] = new JArray("string", B64((DateTimeOffset.UtcNow.ToUnixTimeSeconds() - secondsAgo).ToString()));
+            }
+            var dir = NewDataDir();
+            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToString());
+            return dir;
         }
 
         public static string NewDataDir()

@@ -13,8 +13,6 @@ namespace Game.Tests
     /// <summary>Sacrifice, badges, offline reward, red dots, rank and double buff, played from the Player.</summary>
     public class SacrificeJobTests
     {
-
-
         // A local save of openId: money = history money, monster 1 at weight 1, saved secondsAgo; the newbie
         // and sacrifice guides done (they are other jobs); extra fields replace the save's.
         static string Seed(double money, int unit, int secondsAgo = 0, string openId = "local_player", JObject extra = null)
@@ -28,20 +26,8 @@ namespace Game.Tests
                 ["anim_list"] = anims,
             };
             if (extra != null) save.Merge(extra);
-            var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            var prefs = new JObject
-            {
-                ["save_" + openId] = new JArray("string", B64(save.ToString())),
-                ["save_time_" + openId] = new JArray("string", B64((now - secondsAgo).ToString())),
-                ["guide_0_" + openId] = new JArray("string", B64("99-0")),
-                ["guide_2_" + openId] = new JArray("string", B64("99-0")),
-            };
-            var dir = PlayerRun.NewDataDir();
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToString());
-            return dir;
+            return SavedDataDir(openId, new[] { 0, 2 }, save, secondsAgo);
         }
-
-        // The outputs of the show commands, in order.
 
         // The red dot line of a main tab in one show.
         static string Dot(string show, string tab) =>

@@ -9,31 +9,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The rules under sacrifice, offline reward, badges, rank and the double buff, on the game's own classes.</summary>
-    public class SacrificeRuleTests : IDisposable
+    public class SacrificeRuleTests : GameWorld
     {
-        readonly string _oldDataDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-
-        public SacrificeRuleTests()
-        {
-            Directory.SetCurrentDirectory(PlayerRun.Root);
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", PlayerRun.NewDataDir());
-            Host.Reset();
-            Contexts.sharedInstance = new Contexts();
-            Contexts.sharedInstance.game.SetUser("u1", "u1", "n", 0);
-            MonsterUtils.CreateAllMonsters();
-            for (int i = 1; i <= 10; i++) MonsterUtils.UpdateWeight(i, 0);
-        }
-
-        public void Dispose()
-        {
-            Host.Reset();
-            Contexts.sharedInstance = new Contexts();
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _oldDataDir);
-        }
-
-        static GameEntity User => UserUtils.userEntity;
-
-        static double D(BigNumber n) => n.ToDouble();
 
         [Fact]
         public void SacrificeGivesSoulsFromHistoryMoneyClearsTechsAndRaisesTheNextNeed()

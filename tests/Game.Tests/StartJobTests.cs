@@ -22,7 +22,7 @@ namespace Game.Tests
         const string Overlay = "NetWaitingUI(Clone)\n    Image_mask";
 
         // The output of the n-th "show" (0-based).
-        static string Shown(string output, int n) => output.Split("> show\n")[n + 1].Split("\n> ")[0];
+        static string Shown(string output, int n) => Shows(output)[n].Split("\n> ")[0];
 
         [Fact]
         public void J01_LaunchLoadsAndShowsTheLoginScene()

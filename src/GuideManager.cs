@@ -256,6 +256,7 @@ public class GuideManager : Singleton<GuideManager> {
     }
 
     private void OnReceiveNewbieGuideReward(JObject data) {
+        UserUtils.userEntity.isNewbieGuideRewardReceived = true;
         try {
             foreach (var item in data["reward"]["reward_list"] as JArray) {
                 if ((string) item["reward_type"] == "diamond") {

@@ -221,7 +221,7 @@ public static class SacrificeUtils
         GameService.JsonPost(
             "game/api/v1.0/sacrifice/sacrifice_with_retain_weight_v110",
             data,
-            OnSacrificeRequestSuccess,
+            reply => { OnSacrificeRequestSuccess(reply); if (isSuperSacrifice) UserUtils.OnSuperSacrificeCheckBadge(); },
             OnSacrificeRequestFailed);
     }
 
@@ -275,12 +275,12 @@ public static class SacrificeUtils
         if (SingletonBehaviour<GameRunner>.Instance.OfflineMode)
         {
             DoSacrificeLocal(true);
+            UserUtils.OnSuperSacrificeCheckBadge();
         }
         else
         {
             SendSacrificeRequest(true);
         }
-        UserUtils.OnSuperSacrificeCheckBadge();
     }
     private static void OnSacrificeRequestSuccess(JObject data)
     {

@@ -1,6 +1,7 @@
 /*
  * Music and sound effects. There is no audio device here: it keeps the volume and mute state and
- * writes one log line for each sound or music it plays. A muted sound or music is not played.
+ * writes one log line for each sound or music it plays, and for the music it mutes, brings back,
+ * pauses and resumes. A muted sound is not played; music asked for while muted starts when unmuted.
  */
 using System;
 using UnityEngine;
@@ -11,7 +12,20 @@ namespace Belsaro
     {
         public float MusicVolume { get; set; } = 1f;
 
-        public bool MusicMuted { get; set; }
+        private string music;
+
+        private bool musicMuted;
+
+        public bool MusicMuted
+        {
+            get { return musicMuted; }
+            set
+            {
+                if (value != musicMuted && music != null)
+                    Debug.Log(string.Format("[AudioManager] {0} {1}", value ? "MuteMusic" : "UnMuteMusic", music));
+                musicMuted = value;
+            }
+        }
 
         public bool SoundMuted { get; set; }
 
@@ -24,6 +38,7 @@ namespace Belsaro
 
         public void PlayMusic(string file, bool loop)
         {
+            music = file;
             if (MusicMuted)
                 return;
             Debug.Log(string.Format("[AudioManager] PlayMusic {0} loop={1}", file, loop));
@@ -31,10 +46,12 @@ namespace Belsaro
 
         public void PauseMusic()
         {
+            Debug.Log(string.Format("[AudioManager] PauseMusic {0}", music));
         }
 
         public void UnPauseMusic()
         {
+            Debug.Log(string.Format("[AudioManager] UnPauseMusic {0}", music));
         }
     }
 }

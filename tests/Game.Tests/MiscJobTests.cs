@@ -41,6 +41,9 @@ namespace Game.Tests
             Assert.DoesNotContain("PlaySound", steps.First(s => s.StartsWith("tap Button_bgmOn")));
             Assert.DoesNotContain("PlaySound", steps.First(s => s.StartsWith("tap Button_effectOff")));
             Assert.Contains("PlaySound click_btn.mp3", steps.First(s => s.StartsWith("tap Button_bgmOff")));
+            // The main scene's music, playing since login, is muted and brought back.
+            Assert.Contains("[AudioManager] MuteMusic main_bgm.mp3", steps.First(s => s.StartsWith("tap Button_bgmOn")));
+            Assert.Contains("[AudioManager] UnMuteMusic main_bgm.mp3", steps.First(s => s.StartsWith("tap Button_bgmOff")));
             Assert.Contains("Button_bgmOn", shows[2]);
             Assert.DoesNotContain("SettingUIDialog", shows[3]);
         }

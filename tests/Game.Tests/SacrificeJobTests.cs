@@ -63,6 +63,20 @@ namespace Game.Tests
             Assert.Contains("Text_soul \"52.177\"", output);
             Assert.Contains("Text_dialog \"献祭成功，产出提升至2.043倍\"", output);
             Assert.Contains("Text_name \"天选之人\"", output);
+
+            // Online the badge is drawn once the reply is applied, so the server's badge list does not drop it.
+            var server = GameServer.Server.Start(PlayerRun.FreePort());
+            try
+            {
+                output = PlayerRun.Run("--no-update-patch", Login("s1") + "tap MainTab_sacrifice/Toggle_icon\nwait 3\ntap Button_do_sacrifice\n" +
+                    "wait 0.3\ntap Button_sacrifice_super\nwait 1.5\ntap Button_ok\ntap MainTab_badge/Toggle_icon\ntap Toggle_1\nwait 0.3\nshow\n",
+                    Seed(100, 4, openId: "s1"), server.Url);
+                Assert.Matches("Text_name \"天选之人\"\n.*\n *Node_unlock\n", Shows(output)[0]);
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
 
         [Fact]

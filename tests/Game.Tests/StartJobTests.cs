@@ -143,11 +143,15 @@ namespace Game.Tests
             var server = GameServer.Server.Start(0);
             try
             {
-                var played = PlayerRun.Run("--no-update-patch", Login +
-                    "tap ItemMonster-1/Panel_locked/Button_unlock\nwait 1.5\ntap ItemMonster-1/Panel_unlocked/Button_feed\nwait 6\n", null, server.Url);
+                // The newbie guide unlocks and feeds monster 1; its reward (100 diamonds) is recorded and synced.
+                var played = PlayerRun.Run("--no-update-patch", PlayerRun.Login() +
+                    "tap Button_dialog_continue\nwait 1\ntap Button_dialog_continue\nwait 0.5\ntap Button_dummy\nwait 1.5\n" +
+                    "tap Button_dialog_continue\nwait 1\ntap Button_dummy\nwait 1\ntap Button_dialog_continue\nwait 6\n", null, server.Url);
                 Assert.Contains("[SyncUtils] Sync to server successfully.", played);
                 var restored = PlayerRun.Run("--no-update-patch", Login + "show\n", null, server.Url);
                 Assert.Contains("Text_monster_weight \"2斤\"", Shown(restored, 0));
+                Assert.Contains("Text_diamond_num \"100\"", Shown(restored, 0));
+                Assert.DoesNotContain("Text_dialogue_content", Shown(restored, 0));
             }
             finally { server.Stop(); }
         }

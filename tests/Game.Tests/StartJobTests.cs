@@ -93,7 +93,7 @@ namespace Game.Tests
             var server = GameServer.Server.Start(0);
             try
             {
-                var output = PlayerRun.Run("--no-update-patch", Login + "tap Button_user_portrait\nwait 0.5\nshow\n" +
+                var output = PlayerRun.Run("--no-update-patch", PlayerRun.Login() + "tap Button_user_portrait\nwait 1\nshow\n" +
                     "type InputField_name Zed\ntap Button_confirm\nwait 0.5\nshow\n", null, server.Url);
                 Assert.Matches("InputField_name input=\"Player\\d+\"", Shown(output, 0));
                 Assert.Contains("Toggle_portrait isOn=true", Shown(output, 0));

@@ -263,7 +263,7 @@ public struct BigNumber
 		
 		AdjustToSameUnit(num, baseNum, out newNum, out newBaseNum);
 		
-		var tempNum = Math.Log10(newNum.num - newBaseNum.num) + Math.Log10(1000) * newNum.unit;
+		var tempNum = (Math.Log10(newNum.num) + Math.Log10(1000) * newNum.unit) / Math.Log10(baseNumValue);
 
 		var temp = new BigNumber(tempNum,0);
 
@@ -294,13 +294,13 @@ public struct BigNumber
 
 	public double ToDouble()
 	{
-		while (unit > 0)
+		double value = num;
+		for (int i = 0; i < unit; i++)
 		{
-			num *= 1000;
-			unit--;
+			value *= 1000;
 		}
 		
-		return num;
+		return value;
 	}
 
 	public string GetUnitName()

@@ -294,7 +294,7 @@ public static class ChallengeUtils
         //突破前提检查
         int currentLevel = MonsterUtils.GetBreakthroughLevel(monsterEntity);
         int targetLevel = currentLevel + 1;
-        if (nextChallenge.level - targetLevel != 1)
+        if (nextChallenge == null || nextChallenge.level - targetLevel != 1)
         {
             UnityEngine.Debug.Log($"[ChallengeUtils.DoBreakthrough] Failed: have not completed the target challenge");
             return false;

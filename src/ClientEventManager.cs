@@ -25,7 +25,7 @@ public sealed class ClientEventManager : Singleton<ClientEventManager>
         
         var handlers = _eventHandlerMap[eventKey];
         List<HandlerData> waitRemovedHandlers = new List<HandlerData>();
-        foreach (var h in handlers)
+        foreach (var h in handlers.ToArray())
         {
             if (h != null && h.handler != null)
             {

@@ -5,7 +5,7 @@
  * error arrives. A reply counts as success only when its "succ" field is 1. On failure the
  * caller's fail callback runs if one is given; otherwise the server message is shown as an alert.
  * CheckForceUpgrade uses the same form building, but it has no signing, session key, overlay or
- * succ check.
+ * succ check; only a reply that is not JSON fails.
  */
 using Belsaro;
 using Newtonsoft.Json.Linq;
@@ -92,7 +92,7 @@ public class GameService
                 // The automatic alert appears only when no fail callback was given.
                 if (succ != 1)
                 {
-                    Debug.LogFormat(string.Format("succ = {0}, action={1}, msg={2}", succ, actionName, msg));
+                    Debug.Log(string.Format("succ = {0}, action={1}, msg={2}", succ, actionName, msg));
                     LogUtils.LogServerError(succ, actionName, msg);
 
                     if (failCallback != null)
@@ -201,10 +201,19 @@ public class GameService
         HttpService.Instance.Post(url, form, resultContent =>
         {
 
-            JObject result = JsonConvert.DeserializeObject(resultContent) as JObject;
+            JObject result;
+            try
+            {
+                result = JsonConvert.DeserializeObject(resultContent) as JObject;
+            }
+            catch (Exception exc)
+            {
+                failCallback?.Invoke(CreateErrorJson(exc.Message));
+                return;
+            }
 
             // The success callback receives the whole parsed reply, not just "data", and is called
-            // whatever the reply contains.
+            // whatever JSON the reply holds; a reply that is not JSON goes to the fail callback.
             successCallback?.Invoke(result);
         }, error_message =>
         {

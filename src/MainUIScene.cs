@@ -72,6 +72,7 @@ public class MainUIScene : UIBinderGenerator.MainUISceneGen, IMoneyListener, IDi
         UpdateMoneyView();
         UpdateDiamondView();
         UpdateScoreView();
+        UpdateTotalOutputView();
         RegisterEntityEvent();
         RegisterScheduler();
         RegisterRedDot();

@@ -21,8 +21,13 @@ public class MonsterField : MonoBehaviour {
     private void AddTargetTextureForCamera()
     {
         if (!camera) return;
+        camera.targetTexture?.Release();
         var renderTexture = new RenderTexture(720, 900, 24);
         camera.targetTexture = renderTexture;
+    }
+    void OnDestroy()
+    {
+        camera?.targetTexture?.Release();
     }
     public void SetRenderingEnabled(bool enabled)
     {

@@ -37,8 +37,13 @@ public class MonsterField2D : MonoBehaviour
     private void AddTargetTextureForCamera()
     {
         if (!c_camera_ui) return;
+        renderTexture?.Release();
         renderTexture = new RenderTexture(720, 1680, 24);
         c_camera_ui.targetTexture = renderTexture;
+    }
+    void OnDestroy()
+    {
+        renderTexture?.Release();
     }
     public void SetRenderingEnabled(bool enabled)
     {

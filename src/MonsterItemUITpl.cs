@@ -80,6 +80,7 @@ public class MonsterItemUITpl : UIBinderGenerator.MonsterItemUITplGen, IFoldingS
     {
         base.OnHide();
 
+        if (MonsterId <= 0) return;
         UnregisterEntityEvent();
     }
 
@@ -112,6 +113,8 @@ public class MonsterItemUITpl : UIBinderGenerator.MonsterItemUITplGen, IFoldingS
         UpdateBaseInfoView();
         UpdateWeightView();
         UpdateWeightProgress();
+        UpdateOutputValueView();
+        UpdateFeedInfo();
     }
 
     private void InitFieldView()
@@ -195,7 +198,7 @@ public class MonsterItemUITpl : UIBinderGenerator.MonsterItemUITplGen, IFoldingS
 
         int challengeNextWeight = 0;
         if (nextChallenge != null) challengeNextWeight = nextChallenge.weight;
-        if (nextBreakthroughConfig != null && nextBreakthroughConfig.weight < challengeNextWeight) challengeNextWeight = nextBreakthroughConfig.weight;
+        if (nextBreakthroughConfig != null && (nextChallenge == null || nextBreakthroughConfig.weight < challengeNextWeight)) challengeNextWeight = nextBreakthroughConfig.weight;
 
         float intervalLength = (float)(challengeNextWeight - challengeCurrentWeight);
 

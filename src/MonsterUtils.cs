@@ -82,6 +82,7 @@ public static class MonsterUtils
         var monsterEntity = gameContext.CreateEntity();
         var cfg = MonsterConfig.Get(monsterId);
         monsterEntity.AddMonster(monsterId, cfg);
+        monsterEntity.AddWeight(0);
         monsterEntity.AddOutput(BigNumber.zero, 1.0, BigNumber.zero);
     }
 
@@ -351,7 +352,7 @@ public static class MonsterUtils
         var leftMoney = money - cost;
         if (cost <= BigNumber.zero 
             || money <= BigNumber.zero
-            || leftMoney <= BigNumber.zero)
+            || leftMoney < BigNumber.zero)
             return false;
 
         var newWeight = monsterEntity.weight.value + feedCostComponent.times;
@@ -373,7 +374,7 @@ public static class MonsterUtils
         var leftMoney = money - cost;
         if (cost <= BigNumber.zero 
             || money <= BigNumber.zero
-            || leftMoney <= BigNumber.zero)
+            || leftMoney < BigNumber.zero)
             return false;
 
         var newWeight = monsterEntity.weight.value + feedCostComponent.times;

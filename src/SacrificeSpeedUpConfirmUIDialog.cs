@@ -40,8 +40,9 @@ public class SacrificeSpeedUpConfirmUIDialog : UIBinderGenerator.SacrificeSpeedU
 
         Singleton<ClientEventManager>.Instance.Attach("SACRIFICE_FETCH_SPEED_UP_COST", OnGetSpeedUpCost, false);
 
-        c_button_cancel.interactable = false;
-        c_button_ok.interactable = false;
+        // Offline, no cost is fetched: the buttons work at once, and OK shows the offline notice.
+        c_button_cancel.interactable = SingletonBehaviour<GameRunner>.Instance.OfflineMode;
+        c_button_ok.interactable = SingletonBehaviour<GameRunner>.Instance.OfflineMode;
 
         if (SingletonBehaviour<GameRunner>.Instance.OfflineMode == false)
         {

@@ -206,8 +206,8 @@ public static class UserUtils {
   public static bool CheckBadgeIsNew(BadgeConfig cfg) {
     string newBadgeIdStr = Belsaro.LocalSave.GetString(GetOpenId() + "_new_badge", "");
     if (!string.IsNullOrWhiteSpace(newBadgeIdStr)) {
-      if (newBadgeIdStr.Contains(cfg.id.ToString())) {
-        newBadgeIdStr = newBadgeIdStr.Replace(cfg.id + "|", "|");
+      if (("|" + newBadgeIdStr).Contains("|" + cfg.id + "|")) {
+        newBadgeIdStr = ("|" + newBadgeIdStr).Replace("|" + cfg.id + "|", "|");
         Belsaro.LocalSave.SetString(GetOpenId() + "_new_badge", newBadgeIdStr);
         return true;
       }
@@ -645,7 +645,7 @@ public static class UserUtils {
     if (data.TryGetValue("openid", out openidJToken)) {
       openid = (string)openidJToken;
     }
-    string userId = GetOpenId();
+    string userId = userEntity.user.userId;
     global::Newtonsoft.Json.Linq.JToken userIdJToken;
     if (data.TryGetValue("user_id", out userIdJToken)) {
       userId = (string)userIdJToken;

@@ -15,6 +15,6 @@ public class WorldRoot : MonoBehaviour
 
     void OnDestroy()
     {
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 }

@@ -32,7 +32,7 @@ namespace Belsaro
                 if_get_lang_type = true;
                 var lang_type_text = Resources.Load(PATH_LANGUAGE_TYPE).ToString();
                 // 去除回车部分
-                string[] sArray = lang_type_text.Split('\r');
+                string[] sArray = lang_type_text.Split('\r', '\n');
                 if (sArray.Length > 0)
                 {
                     foreach (LanguageType type in Enum.GetValues(typeof(LanguageType)))

@@ -119,6 +119,11 @@ namespace Belsaro
                 {
                     vh.AddTriangle(vertCount - 1, 0, 1);
                 }
+                else
+                {
+                    // A sector's edge runs back through the centre, so its hit polygon does too.
+                    outterVertices.Add(Vector2.zero);
+                }
             }
             else
             {

@@ -270,11 +270,11 @@ namespace Belsaro {
             int cnt = 0;
             while (true)
             {
-                if (++cnt == 3)
+                if (++cnt > 3)
                 {
                     _update_client.OnDownloadError(version, max_size_m);
                     succ = false;
-                    break;
+                    yield break;
                 }
                 var www = new WWW(patch_file_url);
                 while (!www.isDone)
@@ -295,7 +295,10 @@ namespace Belsaro {
                     www = null;
                 }
             }
-            if (null == file_data || 0 == file_data.Length)
+			var m5d_str = version.getMd5();
+			bool need_m5d = !string.IsNullOrEmpty(m5d_str);
+            if (null == file_data || 0 == file_data.Length
+                || (need_m5d && !string.Equals(m5d_str, System.Convert.ToHexString(System.Security.Cryptography.MD5.HashData(file_data)), System.StringComparison.OrdinalIgnoreCase)))
             {
                 _update_client.OnDownloadError(version, max_size_m);
                 yield break;
@@ -313,8 +316,6 @@ namespace Belsaro {
                 Directory.CreateDirectory(extract_dir);
 			}
             
-			var m5d_str = version.getMd5();
-			bool need_m5d = !string.IsNullOrEmpty(m5d_str);
 			long count = 0;
 			long progress_refresh_count_max = 1024*100;
 			long progress_refresh_count = 0;

@@ -43,6 +43,7 @@ namespace Game.Tests
             Same(BigNumber.one, BigNumber.Pow(new BigNumber(2), -1));
             Same(new BigNumber(1, 1), BigNumber.Sqrt(new BigNumber(1, 2)));
             Assert.Equal(6, BigNumber.Log10(new BigNumber(1, 2)), 9);
+            Assert.Equal(3, BigNumber.Log(new BigNumber(8), 2).ToDouble(), 9);
             Assert.Equal(1.5e6, new BigNumber(1.5, 2).ToDouble());
         }
 
@@ -141,6 +142,20 @@ namespace Game.Tests
             Assert.Equal("九尾狐·第一次突破", Lang.Get("BREAKTHROUGH_NAME", "{name}", "九尾狐", "{level}", "一"));
             Assert.Equal("全部神兽体重达到50斤", Lang.Get("ENTIRE_CHALLENGE_TARGET", "{weight}", 50, "{unpaired}"));
             Assert.Equal("NO_SUCH_KEY", Lang.Get("NO_SUCH_KEY", "{weight}", 50));
+        }
+        [Fact]
+        public void ClientEventsReachEveryHandlerWhileOneDetachesItselfAndOnceHandlersRunOnce()
+        {
+            var calls = new List<string>();
+            Action<object> self = null, once = d => calls.Add("once"), other = d => calls.Add("other");
+            self = d => { calls.Add("self"); ClientEventManager.Instance.Detach("TEST_EVENT", self); };
+            ClientEventManager.Instance.Attach("TEST_EVENT", self);
+            ClientEventManager.Instance.Attach("TEST_EVENT", once, true);
+            ClientEventManager.Instance.Attach("TEST_EVENT", other);
+            ClientEventManager.Instance.Update("TEST_EVENT");
+            ClientEventManager.Instance.Update("TEST_EVENT");
+            ClientEventManager.Instance.Detach("TEST_EVENT", other);
+            Assert.Equal(new[] { "self", "once", "other", "other" }, calls);
         }
 
         [Fact]

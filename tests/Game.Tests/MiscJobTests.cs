@@ -170,32 +170,15 @@ namespace Game.Tests
             var oldDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             var port = PlayerRun.FreePort();
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
             var zip = PatchZip();
-            new System.Threading.Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        var ctx = listener.GetContext();
-                        if (ctx.Request.Url.AbsolutePath == "/patch.zip") ctx.Response.OutputStream.Write(zip);
-                        else ctx.Response.StatusCode = 404;
-                        ctx.Response.Close();
-                    }
-                }
-                catch (HttpListenerException) { }
-                catch (ObjectDisposedException) { }
-            }) { IsBackground = true }.Start();
+            var listener = Serve(port, path => path == "/patch.zip" ? zip : null);
             try
             {
-                UpdateClient Run(string file)
+                UpdateClient Run(string file, string md5 = null)
                 {
                     var client = new UpdateClient();
                     var system = new VersionSystem(client);
-                    system.StartUpdataClient(new VersionResultInfo { last_res_version = "1.0.1", patch_url = $"http://127.0.0.1:{port}/{file}", patch_size = zip.Length, is_need_download_res = true });
+                    system.StartUpdataClient(new VersionResultInfo { last_res_version = "1.0.1", patch_url = $"http://127.0.0.1:{port}/{file}", patch_size = zip.Length, patch_md5 = md5, is_need_download_res = true });
                     system.StartDownload(CoroutineRunner.Instance);
                     for (int i = 0; i < 100 && !client.Calls.Any(c => c.StartsWith("done") || c == "error"); i++) Host.Wait(0.1f);
                     return client;
@@ -206,8 +189,11 @@ namespace Game.Tests
                 Assert.Equal(new[] { "need 1.0.1", "start" }, failed.Calls.Take(2));
                 Assert.Equal("error", failed.Calls.Last());
                 Assert.Null(new VersionSystem(new UpdateClient()).readCurVersion());
+                // A patch whose MD5 differs from the one given: an error, nothing unzipped.
+                Assert.Equal("error", Run("patch.zip", "00000000000000000000000000000000").Calls.Last());
+                Assert.False(Directory.Exists(Path.Combine(dataDir, "patch", "GameRes")));
 
-                var client = Run("patch.zip");
+                var client = Run("patch.zip", Convert.ToHexString(System.Security.Cryptography.MD5.HashData(zip)).ToLowerInvariant());
                 var calls = string.Join(",", client.Calls.Where((c, i) => i == 0 || c != client.Calls[i - 1]));
                 Assert.Matches("^need 1.0.1,start,downloading,downloaded,unzip,(unzip 0\\.[0-9]+,)+unzipped,unzip 1,done True$", calls);
                 var patch = Path.Combine(dataDir, "patch");

@@ -17,15 +17,17 @@ namespace Game.Tests
     public class MonsterJobTests
     {
         // A data folder whose guides are done (other jobs) and, given weights, whose local save holds that
-        // money (num × 1000^unit) and those monster weights, saved just now; it has no badge info, so no
-        // badge (another job) multiplies the outputs checked here.
-        static string Seed(double money = 0, int unit = 0, string openId = "local_player", params int[] weights)
+        // money (num × 1000^unit), those monster weights and breakthrough levels, saved just now; the monsters
+        // after them are missing from it, as from a reply that lacks them. It has no badge info, so no badge
+        // (another job) multiplies the outputs checked here.
+        static string Seed(double money = 0, int unit = 0, string openId = "local_player", int[] breakthroughs = null, params int[] weights)
         {
             var save = weights.Length == 0 ? null : new JObject
             {
                 ["money_count"] = money, ["money_unit"] = unit, ["history_money_count"] = money, ["history_money_unit"] = unit,
                 ["money_tech_info"] = "", ["history_money_tech_info"] = "",
-                ["anim_list"] = new JArray(Enumerable.Range(1, 10).Select(i => new JObject { ["id"] = i, ["weight"] = i <= weights.Length ? weights[i - 1] : 0 })),
+                ["anim_list"] = new JArray(Enumerable.Range(1, weights.Length).Select(i => new JObject { ["id"] = i, ["weight"] = weights[i - 1],
+                    ["breakthrough_level"] = i <= (breakthroughs?.Length ?? 0) ? breakthroughs[i - 1] : 0 })),
             };
             return SavedDataDir(openId, new[] { 0, 1, 2 }, save);
         }
@@ -128,9 +130,13 @@ namespace Game.Tests
         public void J15_FullWeightBarOpensTheChallengePageOnThatMonster()
         {
             var output = PlayerRun.Run(Offline, Login() + "tap ItemMonster-1/Panel_bar/Panel_progress_weight/Button_progress_weight\n" +
-                "tap ItemMonster-2/Panel_bar/Panel_progress_weight/Button_progress_weight\nwait 0.3\nshow\n", Seed(0, 0, weights: new[] { 10, 110 }));
-            // Monster 1 (10 of 25) has no full bar to tap.
+                "tap ItemMonster-3/Panel_bar/Panel_progress_weight/Button_progress_weight\n" +
+                "tap ItemMonster-2/Panel_bar/Panel_progress_weight/Button_progress_weight\nwait 0.3\nshow\n",
+                Seed(0, 0, breakthroughs: new[] { 0, 0, 9 }, weights: new[] { 10, 110, 5000 }));
+            // Monster 1 (10 of 25) has no full bar to tap, nor monster 3, past its last challenge and short of
+            // its next breakthrough.
             Assert.Contains("no control ItemMonster-1/Panel_bar/Panel_progress_weight/Button_progress_weight", output);
+            Assert.Contains("no control ItemMonster-3/Panel_bar/Panel_progress_weight/Button_progress_weight", output);
             var show = Shows(output)[0];
             Assert.Contains("MainPage_challenge", show);
             Assert.Equal("螣蛇·第一次突破", Text(show, "Text_breakthrough_name"));
@@ -222,6 +228,12 @@ namespace Game.Tests
             // 2 × 100 × 2^4 challenges, then × 2 for the breakthrough.
             Assert.Equal("3200", Text(Card(shows[0], 1), "Text_output_speed"));
             Assert.Equal("6400", Text(Card(shows[2], 1), "Text_output_speed"));
+
+            // Monster 3, past its last challenge, is heavy enough but cannot break through: the page comes back.
+            var past = PlayerRun.Run(Offline, Login() + "tap MainTab_challenge/Toggle_icon\nwait 0.3\ntap Toggle_selector[2]\nwait 0.2\n" +
+                "tap Button_start_breakthrough\nwait 0.8\nshow\n", Seed(0, 0, breakthroughs: new[] { 0, 0, 9 }, weights: new[] { 1, 1, 99999 }));
+            Assert.Contains("Failed: have not completed the target challenge", past);
+            Assert.Matches("\n *Mask_breakthrouth\n", Shows(past)[0]);
         }
 
         [Fact]

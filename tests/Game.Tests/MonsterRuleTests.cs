@@ -50,14 +50,15 @@ namespace Game.Tests
             MonsterUtils.UpdateFeedCost(1);
             Assert.Equal(1, M(1).feedCost.times);
 
-            // Not enough money, or exactly the price (nothing may be left at 0): nothing is spent.
+            // Not enough money: nothing is spent; exactly the price: it is all spent.
             FeederUtils.ChangeFeederType(FeederType.One);
             MonsterUtils.UpdateFeedCost(1);
             var price = M(1).feedCost.cost;
             Assert.False(MonsterUtils.Feed(1));
+            Assert.Equal((36, 1.0), (M(1).weight.value, D(UserUtils.GetMoney())));
             User.ReplaceMoney(price);
-            Assert.False(MonsterUtils.Feed(1));
-            Assert.Equal((36, D(price)), (M(1).weight.value, D(UserUtils.GetMoney())));
+            Assert.True(MonsterUtils.Feed(1));
+            Assert.Equal((37, 0.0), (M(1).weight.value, D(UserUtils.GetMoney())));
             MonsterUtils.UpdateFeedCost(2);
             Assert.False(MonsterUtils.Unlock(2));
             User.ReplaceMoney(new BigNumber(1001));

@@ -136,8 +136,13 @@ namespace Game.Tests
         [Fact]
         public void J27_BadgePagesShowProgressAndTheRedDotClears()
         {
+            // Badges 1 and 2 were seen before; 12 is still new.
+            var dir = Seed(100, 4, extra: new JObject { ["badge_info"] = "{\"1\": true, \"2\": true, \"12\": true}" });
+            var prefs = JObject.Parse(File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")));
+            prefs["local_player_new_badge"] = new JArray("string", "12|");
+            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs.ToString());
             var output = PlayerRun.Run(Offline, Login() + "wait 1.2\nshow\ntap MainTab_badge/Toggle_icon\nwait 0.3\nshow\n" +
-                "tap Toggle_2\nwait 2.2\nshow\n", Seed(100, 4));
+                "tap Toggle_2\nwait 2.2\nshow\ntap Toggle_3\nwait 0.3\nshow\ntap Toggle_1\nwait 0.3\nshow\n", dir);
             var shows = Shows(output);
             Assert.Equal("Image_red_dot", Dot(shows[0], "badge"));
             Assert.Contains("Text_name \"离线收获\"", shows[1]);
@@ -146,6 +151,8 @@ namespace Game.Tests
             Assert.Matches("Text_name \"小有积蓄\"\n.*\n *Node_unlock\n(.*\n){2} *Image_new\n", shows[2]);
             Assert.Contains("Text_unlock_process \"1/100\"", shows[2]);
             Assert.Equal("Image_red_dot hidden", Dot(shows[2], "badge"));
+            Assert.DoesNotMatch("Text_name \"(初识神兽|广告达人)\"\n.*\n *Node_unlock\n(.*\n){2} *Image_new\n", shows[3]);
+            Assert.Matches("Text_name \"天选之人\"\n.*\n *Node_unlock\n(.*\n){2} *Image_new\n", shows[4]);
         }
 
         [Fact]

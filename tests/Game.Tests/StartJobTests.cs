@@ -50,6 +50,15 @@ namespace Game.Tests
             // No server: the three tries fail, loading goes on to the login scene.
             var noServer = PlayerRun.Run("", "wait 1.5\nshow\n", null, $"http://127.0.0.1:{PlayerRun.FreePort()}/");
             Assert.Contains("LoginUIScene", Shown(noServer, 0));
+
+            // An error page for a reply fails each try the same way.
+            var port = PlayerRun.FreePort();
+            var errorPage = Serve(port, path => Encoding.UTF8.GetBytes("<html>error</html>"));
+            try
+            {
+                Assert.Contains("LoginUIScene", Shown(PlayerRun.Run("", "wait 1.5\nshow\n", null, $"http://127.0.0.1:{port}/"), 0));
+            }
+            finally { errorPage.Stop(); }
         }
 
         [Fact]

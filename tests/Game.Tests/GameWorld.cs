@@ -18,7 +18,6 @@ namespace Game.Tests
             Contexts.sharedInstance = new Contexts();
             Contexts.sharedInstance.game.SetUser("u1", "u1", "n", 0);
             MonsterUtils.CreateAllMonsters();
-            for (int i = 1; i <= 10; i++) MonsterUtils.UpdateWeight(i, 0);
         }
 
         public void Dispose()

@@ -170,8 +170,25 @@ namespace Game.Tests
             var oldDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             var port = PlayerRun.FreePort();
+            var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
             var zip = PatchZip();
-            var listener = Serve(port, path => path == "/patch.zip" ? zip : null);
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var ctx = listener.GetContext();
+                        if (ctx.Request.Url.AbsolutePath == "/patch.zip") ctx.Response.OutputStream.Write(zip);
+                        else ctx.Response.StatusCode = 404;
+                        ctx.Response.Close();
+                    }
+                }
+                catch (HttpListenerException) { }
+                catch (ObjectDisposedException) { }
+            }) { IsBackground = true }.Start();
             try
             {
                 UpdateClient Run(string file, string md5 = null)

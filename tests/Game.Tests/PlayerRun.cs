@@ -115,31 +115,6 @@ namespace Game.Tests
             return port;
         }
 
-        /// <summary>A loopback HTTP server on that port answering each path with answer(path), or 404 for null.</summary>
-        public static HttpListener Serve(int port, Func<string, byte[]> answer)
-        {
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            new System.Threading.Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        var ctx = listener.GetContext();
-                        var body = answer(ctx.Request.Url.AbsolutePath);
-                        if (body != null) ctx.Response.OutputStream.Write(body);
-                        else ctx.Response.StatusCode = 404;
-                        ctx.Response.Close();
-                    }
-                }
-                catch (HttpListenerException) { }
-                catch (ObjectDisposedException) { }
-            }) { IsBackground = true }.Start();
-            return listener;
-        }
-
         /// <summary>The checkout's root, which holds Assets/.</summary>
         public static string Root => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(ThisFile()), "..", ".."));
 

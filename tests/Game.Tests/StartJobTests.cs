@@ -52,13 +52,9 @@ namespace Game.Tests
             Assert.Contains("LoginUIScene", Shown(noServer, 0));
 
             // An error page for a reply fails each try the same way.
-            var port = PlayerRun.FreePort();
-            var errorPage = Serve(port, path => Encoding.UTF8.GetBytes("<html>error</html>"));
-            try
-            {
-                Assert.Contains("LoginUIScene", Shown(PlayerRun.Run("", "wait 1.5\nshow\n", null, $"http://127.0.0.1:{port}/"), 0));
-            }
-            finally { errorPage.Stop(); }
+            using var errorPage = new ScriptedServer();
+            for (int i = 0; i < 3; i++) errorPage.Replies.Enqueue("<html>error</html>");
+            Assert.Contains("LoginUIScene", Shown(PlayerRun.Run("", "wait 1.5\nshow\n", null, errorPage.Url), 0));
         }
 
         [Fact]

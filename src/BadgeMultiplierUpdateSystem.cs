@@ -39,12 +39,12 @@ public class BadgeMultiplierUpdateSystem : ReactiveSystem<GameEntity>
             }
 
             var outputType = badgeConfig.output_type;
-            if (outputType < 0 || 10 < outputType)
+            if (outputType < 0 || GameConst.ADD_TYPE_MAX_OUTPUT < outputType)
             {
                 continue;
             }
 
-            if (outputType == 0)
+            if (outputType == GameConst.ADD_TYPE_ALL_OUTPUT)
             {
                 MonsterUtils.ForeachMonster(monster =>
                 {

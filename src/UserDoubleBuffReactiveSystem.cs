@@ -27,7 +27,7 @@ public class UserDoubleBuffReactiveSystem : ReactiveSystem<GameEntity>
             if (e.doubleBuffTime.value > TimeUtil.now)
             {
                 MonsterUtils.UpdateOutputValueMultipliersForAll(OutputValueMultiplierType.DoubleBuff,
-                    new BigNumber(2d, 0));
+                    new BigNumber(GameConst.DOUBLE_BUFF_MULTIPLIER, 0));
             }
         }
     }

@@ -31,7 +31,6 @@ public class BadgeTimeUpdateSystem : IExecuteSystem
             _context.ReplaceBadgeTimeCheck(0);
         }
 
-        var delta = TimeUtil.frameDeltaTime;
-        timeCheckEntity.ReplaceBadgeTimeCheck(timeCheckEntity.badgeTimeCheck.value + delta);
+        timeCheckEntity.ReplaceBadgeTimeCheck(timeCheckEntity.badgeTimeCheck.value + TimeUtil.frameDeltaTime);
     }
 }

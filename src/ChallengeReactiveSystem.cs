@@ -30,8 +30,7 @@ public class ChallengeReactiveSystem : ReactiveSystem<GameEntity>
 
     private void Process(GameEntity e)
     {
-        var monsterEntities = monsterGroup.GetEntities();
-        foreach (var monsterEntity in monsterEntities)
+        foreach (var monsterEntity in monsterGroup.GetEntities())
         {
             var monsterId = monsterEntity.monster.id;
 

@@ -12,8 +12,7 @@ public class MonsterScoreUpdateSystem : ReactiveSystem<GameEntity>
     {
         foreach (var e in entities)
         {
-            var value = MonsterUtils.CalculateScore(e);
-            e.ReplaceScore(value);
+            e.ReplaceScore(MonsterUtils.CalculateScore(e));
         }
     }
 

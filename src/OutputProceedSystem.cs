@@ -45,8 +45,7 @@ public class OutputProceedSystem : IExecuteSystem
         }
         else
         {
-            var deltaTime = TimeUtil.frameDeltaTime;
-            e.ReplaceOutputProceed(e.outputProceed.proceededTime + deltaTime);
+            e.ReplaceOutputProceed(e.outputProceed.proceededTime + TimeUtil.frameDeltaTime);
         }
     }
 }

@@ -9,7 +9,7 @@ public static class GameGlobal
     /// <summary>解锁的怪物-广告因子</summary>
     public static int adUnlockMonster { get; private set; } = 0;
     /// <summary>献祭CD-广告因子</summary>
-    public static int sacrificeCdTime { get; private set; } = 3 * 60 * 60; //3小时*60分钟*60秒
+    public static int sacrificeCdTime { get; private set; } = GameConst.HEAVEN_CD_TIME; //3小时*60分钟*60秒
     /// <summary>献祭前多少灵魂</summary>
     public static BigNumber soulBeforeSacrifice = BigNumber.one;
     /// <summary>服务器版本号</summary>

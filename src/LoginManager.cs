@@ -144,9 +144,9 @@ public class LoginManager : Singleton<LoginManager>
         //定时同步到本地
         if(!GameRunner.FromInstance().OfflineMode)
         {
-            Scheduler.FromInstance().CreateScheduler("SCHEDULER_KEY_SYNC_TO_SERVER", SyncUtils.SyncToServer, 1f, repeat: 0, delay: 5f);
+            Scheduler.FromInstance().CreateScheduler(GameConst.SCHEDULER_KEY_SYNC_TO_SERVER, SyncUtils.SyncToServer, 1f, repeat: 0, delay: 5f);
         }
-        Scheduler.FromInstance().CreateScheduler("SCHEDULER_KEY_SYNC_TO_LOCAL", SyncUtils.SyncToLocalSave, 3.5f, repeat: 0, delay: 5f);
+        Scheduler.FromInstance().CreateScheduler(GameConst.SCHEDULER_KEY_SYNC_TO_LOCAL, SyncUtils.SyncToLocalSave, 3.5f, repeat: 0, delay: 5f);
 
         // 上报 注册 与 登录
         if(isNewUser)

@@ -22,7 +22,7 @@ public class MonsterField : MonoBehaviour {
     {
         if (!camera) return;
         camera.targetTexture?.Release();
-        var renderTexture = new RenderTexture(720, 900, 24);
+        var renderTexture = new RenderTexture(UIConst.MonsterFieldRenderingWidth, UIConst.MonsterFieldRenderingHeight, 24);
         camera.targetTexture = renderTexture;
     }
     void OnDestroy()

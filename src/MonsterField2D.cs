@@ -38,7 +38,7 @@ public class MonsterField2D : MonoBehaviour
     {
         if (!c_camera_ui) return;
         renderTexture?.Release();
-        renderTexture = new RenderTexture(720, 1680, 24);
+        renderTexture = new RenderTexture(UIConst.MonsterField2DRenderingWidth, UIConst.MonsterField2DRenderingHeight, 24);
         c_camera_ui.targetTexture = renderTexture;
     }
     void OnDestroy()

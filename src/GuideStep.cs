@@ -23,13 +23,13 @@ public class GuideStep : IEqualityComparer<GuideStep> {
         if (string.IsNullOrWhiteSpace(serialized))
             return;
 
-        string[] fieldNames = serialized.Split('-');
-        if (fieldNames.Length >= 2) {
+        string[] fields = serialized.Split('-');
+        if (fields.Length >= 2) {
             int t;
-            if (int.TryParse(fieldNames[0], out t))
+            if (int.TryParse(fields[0], out t))
                 type = (GuideStepType)t;
             int i;
-            if (int.TryParse(fieldNames[1], out i))
+            if (int.TryParse(fields[1], out i))
                 id = i;
         }
     }

@@ -7,10 +7,10 @@ public class IconFlyManager : Singleton<IconFlyManager>
     public IconFlyManager()
     {
         _iconfly_pool = new GameObjectPool<IconFlyItem>(null);
-        var go1 = GameObject.Instantiate(AssetManager.Instance.loadSync("Assets/BundleRes/UIPrefabs/Badge/IconFlyItem.prefab", 0) as GameObject);
-        go1.AddComponentIfNeeded<IconFlyItem>();
-        _iconfly_pool.SetTemplatePrefab(go1);
-        go1.transform.SetParent(LayerManager.getInstance().getLayer(LayerType.HIDE).transform, false);
+        var go = GameObject.Instantiate(AssetManager.Instance.loadSync("Assets/BundleRes/UIPrefabs/Badge/IconFlyItem.prefab", 0) as GameObject);
+        go.AddComponentIfNeeded<IconFlyItem>();
+        _iconfly_pool.SetTemplatePrefab(go);
+        go.transform.SetParent(LayerManager.getInstance().getLayer(LayerType.HIDE).transform, false);
     }
 
     public void PlayFlyAnim(Transform source, Transform target, float time, System.Action callback = null)

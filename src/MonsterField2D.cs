@@ -57,11 +57,11 @@ public class MonsterField2D : MonoBehaviour
 
     void InitSpine()
     {
-        DestorySpine();
+        DestroySpine();
         _monsterSpine = MonsterSpineManager.Instance.LoadSpine(monsterId, c_mount_monster_spine, true);
         AddMonsterGeneralEffect();
     }
-    void DestorySpine()
+    void DestroySpine()
     {
         if (_monsterSpine)
         {

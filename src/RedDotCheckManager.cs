@@ -4,19 +4,19 @@ using Belsaro;
 
 public class RedDotCheckManager : Singleton<RedDotCheckManager>
 {
-    private const string SACRIFICE_CHECK_SCHEDULER_KEY = "SCHEDUER_KEY_RED_DOT_CHECK";
+    private const string RED_DOT_CHECK_SCHEDULER_KEY = "SCHEDUER_KEY_RED_DOT_CHECK";
     private static float CHECK_RED_DOT_INTERVAL = 2.0f; //检测间隔
     private Dictionary<int, List<IRedDotListener>> _listener_dict_auto_check = new Dictionary<int, List<IRedDotListener>>();
     private Dictionary<int, List<IRedDotListener>> _listener_dict = new Dictionary<int, List<IRedDotListener>>();
 
     public RedDotCheckManager()
     {
-        SingletonBehaviour<Scheduler>.Instance.CreateScheduler(SACRIFICE_CHECK_SCHEDULER_KEY, _AutoCheck, 0, 0, CHECK_RED_DOT_INTERVAL);
+        SingletonBehaviour<Scheduler>.Instance.CreateScheduler(RED_DOT_CHECK_SCHEDULER_KEY, _AutoCheck, 0, 0, CHECK_RED_DOT_INTERVAL);
     }
 
     ~RedDotCheckManager()
     {
-        SingletonBehaviour<Scheduler>.Instance.Unregister(SACRIFICE_CHECK_SCHEDULER_KEY);
+        SingletonBehaviour<Scheduler>.Instance.Unregister(RED_DOT_CHECK_SCHEDULER_KEY);
     }
 
     //注册红点监听

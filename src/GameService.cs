@@ -197,8 +197,7 @@ public class GameService
             form.AddField(item.Key, item.Value);
         }
 
-        string url = GameGlobal.checkForceUpgradeUrl;
-        HttpService.Instance.Post(url, form, resultContent =>
+        HttpService.Instance.Post(GameGlobal.checkForceUpgradeUrl, form, resultContent =>
         {
 
             JObject result;

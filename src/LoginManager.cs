@@ -102,15 +102,13 @@ public class LoginManager : Singleton<LoginManager>
 
         if(data.TryGetValue("server_time", out var serverTimeToken))
         {
-            double serverTime = (double)serverTimeToken;
-            TimeUtil.Initialize(serverTime);
+            TimeUtil.Initialize((double)serverTimeToken);
         }
 
         bool needFixSacrifice = false;
         if(data.TryGetValue("need_fix_sacrifice", out var needFixSacrificeToken))
         {
-            int needFixSacrificeValue = (int)needFixSacrificeToken;
-            needFixSacrifice = needFixSacrificeValue > 0;
+            needFixSacrifice = (int)needFixSacrificeToken > 0;
         }
 
         // 更新玩法主界面相关玩家数据

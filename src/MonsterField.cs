@@ -22,8 +22,7 @@ public class MonsterField : MonoBehaviour {
     {
         if (!camera) return;
         camera.targetTexture?.Release();
-        var renderTexture = new RenderTexture(UIConst.MonsterFieldRenderingWidth, UIConst.MonsterFieldRenderingHeight, 24);
-        camera.targetTexture = renderTexture;
+        camera.targetTexture = new RenderTexture(UIConst.MonsterFieldRenderingWidth, UIConst.MonsterFieldRenderingHeight, 24);
     }
     void OnDestroy()
     {

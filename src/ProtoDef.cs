@@ -387,7 +387,7 @@ public static class ProtoDef
     /// <summary>
     /// 请求购买道具（调用方：client，作用范围：App端）
     /// </summary>
-    public const string USER_ACTION_BUT_SHOP_ITEM = "game/api/v1.0/shop/buy_shop_item";
+    public const string USER_ACTION_BUY_SHOP_ITEM = "game/api/v1.0/shop/buy_shop_item";
 
     /// <summary>
     /// 进行留存献祭(调用方：client，作用范围：App端）

@@ -49,20 +49,19 @@ public struct BigNumber
 
 	public void AdjustUnit()           
 	{
-		int b = 1000;
 		double num1 = num;
 		int num2 = unit;
 		while (Math.Abs(num1)>0 && num1 > -1 && num1 < 1)
 		{
 			if(num2<=0)
 				break;
-			num1 *= b;
+			num1 *= GameConst.UNIT_BASE;
 			num2--;
 		}
-		while (num1 >= b)
+		while (num1 >= GameConst.UNIT_BASE)
 		{
 			num2++;
-			num1 /= b;
+			num1 /= GameConst.UNIT_BASE;
 		}
 		num = num1;
 		unit = num2;
@@ -78,10 +77,9 @@ public struct BigNumber
 		{
 			return;
 		}
-		int b = 1000;
 		while (outNum1.unit>outNum2.unit)
 		{
-			outNum2.num /= b;
+			outNum2.num /= GameConst.UNIT_BASE;
 			outNum2.unit++;
 			if (outNum1.unit == outNum2.unit)
 			{
@@ -90,7 +88,7 @@ public struct BigNumber
 		}
 		while (outNum1.unit < outNum2.unit)
 		{
-			outNum1.num /= b;
+			outNum1.num /= GameConst.UNIT_BASE;
 			outNum1.unit++;
 			if (outNum1.unit == outNum2.unit)
 			{
@@ -217,7 +215,7 @@ public struct BigNumber
 		
 		for (; tempUnit < 0; tempUnit++)
 		{
-			tempNum /= 1000;
+			tempNum /= GameConst.UNIT_BASE;
 		}
 
 		BigNumber temp1 = new BigNumber(tempNum,tempUnit);
@@ -263,7 +261,7 @@ public struct BigNumber
 		
 		AdjustToSameUnit(num, baseNum, out newNum, out newBaseNum);
 		
-		var tempNum = (Math.Log10(newNum.num) + Math.Log10(1000) * newNum.unit) / Math.Log10(baseNumValue);
+		var tempNum = (Math.Log10(newNum.num) + Math.Log10(GameConst.UNIT_BASE) * newNum.unit) / Math.Log10(baseNumValue);
 
 		var temp = new BigNumber(tempNum,0);
 
@@ -273,7 +271,7 @@ public struct BigNumber
 
 	public static double Log10(BigNumber num)
 	{
-		return Math.Log10(num.num) + num.unit*Math.Log10(1000);
+		return Math.Log10(num.num) + num.unit*Math.Log10(GameConst.UNIT_BASE);
 	}
 
 	public static BigNumber Sqrt(BigNumber num)
@@ -283,7 +281,7 @@ public struct BigNumber
 
 		if (num.unit % 2 != 0)
 		{
-			v *= Math.Sqrt(1000);
+			v *= Math.Sqrt(GameConst.UNIT_BASE);
 		}
 
 		BigNumber temp =new BigNumber(v,v2);
@@ -297,7 +295,7 @@ public struct BigNumber
 		double value = num;
 		for (int i = 0; i < unit; i++)
 		{
-			value *= 1000;
+			value *= GameConst.UNIT_BASE;
 		}
 		
 		return value;
@@ -342,7 +340,7 @@ public struct BigNumber
 
 		for (; unit > 0; unit--)
 		{
-			num *= 1000;
+			num *= GameConst.UNIT_BASE;
 		}
 
 		if (num < 10000)
@@ -377,7 +375,7 @@ public struct BigNumber
 
 		for (; unit > 0; unit--)
 		{
-			num *= 1000;
+			num *= GameConst.UNIT_BASE;
 		}
 
 		double temp = num;

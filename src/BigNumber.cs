@@ -49,22 +49,22 @@ public struct BigNumber
 
 	public void AdjustUnit()           
 	{
-		double num1 = num;
-		int num2 = unit;
-		while (Math.Abs(num1)>0 && num1 > -1 && num1 < 1)
+		double value = num;
+		int newUnit = unit;
+		while (Math.Abs(value)>0 && value > -1 && value < 1)
 		{
-			if(num2<=0)
+			if(newUnit<=0)
 				break;
-			num1 *= GameConst.UNIT_BASE;
-			num2--;
+			value *= GameConst.UNIT_BASE;
+			newUnit--;
 		}
-		while (num1 >= GameConst.UNIT_BASE)
+		while (value >= GameConst.UNIT_BASE)
 		{
-			num2++;
-			num1 /= GameConst.UNIT_BASE;
+			newUnit++;
+			value /= GameConst.UNIT_BASE;
 		}
-		num = num1;
-		unit = num2;
+		num = value;
+		unit = newUnit;
 	}
 
 	public static void AdjustToSameUnit(in BigNumber num1, in BigNumber num2, out BigNumber outNum1, out BigNumber outNum2) 
@@ -276,15 +276,15 @@ public struct BigNumber
 
 	public static BigNumber Sqrt(BigNumber num)
 	{
-		double v = Math.Sqrt(num.num);
-		int v2 = num.unit / 2;
+		double rootNum = Math.Sqrt(num.num);
+		int rootUnit = num.unit / 2;
 
 		if (num.unit % 2 != 0)
 		{
-			v *= Math.Sqrt(GameConst.UNIT_BASE);
+			rootNum *= Math.Sqrt(GameConst.UNIT_BASE);
 		}
 
-		BigNumber temp =new BigNumber(v,v2);
+		BigNumber temp =new BigNumber(rootNum,rootUnit);
 		
 		temp.AdjustUnit();
 		return temp;

@@ -124,26 +124,22 @@ public struct BigNumber
 	
 	public static bool operator == (BigNumber lhs, BigNumber rhs)
 	{
-		BigNumber num = Sub(lhs, rhs);
-		return Math.Abs(num.num) < double.Epsilon;
+		return Math.Abs(Sub(lhs, rhs).num) < double.Epsilon;
 	}
 	
 	public static bool operator != (BigNumber lhs, BigNumber rhs)
 	{
-		BigNumber num = Sub(lhs, rhs);
-		return Math.Abs(num.num) > double.Epsilon;
+		return Math.Abs(Sub(lhs, rhs).num) > double.Epsilon;
 	}
 	
 	public static bool operator >(BigNumber lhs, BigNumber rhs)
 	{
-		BigNumber x = Sub(lhs, rhs);
-		return x.num > 0;
+		return Sub(lhs, rhs).num > 0;
 	}
 	
 	public static bool operator <(BigNumber lhs, BigNumber rhs)
 	{
-		BigNumber x = Sub(lhs, rhs);
-		return x.num < 0;
+		return Sub(lhs, rhs).num < 0;
 	}
 
 	public static bool operator >=(BigNumber lhs, BigNumber rhs)
@@ -189,9 +185,7 @@ public struct BigNumber
 	
 	public static BigNumber Mult(BigNumber num1, BigNumber num2)  
 	{
-		var tempNum = num1.num * num2.num;
-		var tempUnit = num1.unit + num2.unit;
-		BigNumber temp = new BigNumber(tempNum, tempUnit);
+		BigNumber temp = new BigNumber(num1.num * num2.num, num1.unit + num2.unit);
 		
 		temp.AdjustUnit();
 		return temp;

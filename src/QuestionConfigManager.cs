@@ -18,9 +18,7 @@ public class QuestionConfigManager : GameConfigManager<int, QuestionConfig>
         if (ConfigList.Count < 1)
             return null;
 
-        var count = ConfigList.Count;
-        var index = MathUtil.random(0, count);
-        return ConfigList[index];
+        return ConfigList[MathUtil.random(0, ConfigList.Count)];
     }
     
     #region static method

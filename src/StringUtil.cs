@@ -8,13 +8,11 @@ public class StringUtil
 {
     public static int GetStringLength(string str)
     {
-        int length = GetByteLength(str);
-        return length >> 1;
+        return GetByteLength(str) >> 1;
     }
 
     public static int GetByteLength(string str)
     {
-        var arr = Encoding.UTF8.GetBytes(str);
-        return arr.Length;
+        return Encoding.UTF8.GetBytes(str).Length;
     }
 }

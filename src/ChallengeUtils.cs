@@ -197,7 +197,7 @@ public static class ChallengeUtils
                challengeInfo.breakthroughFinishedCount;
     }
 
-    private static int _caclFinishedChallengeCount()
+    private static int _calcFinishedChallengeCount()
     {
         int finishedCount = 0;
         for (int i = 0; i <= 10; i++)

@@ -154,7 +154,7 @@ public static class LogUtils
         GameService.JsonPost("log/api/v1.1/log_user_data_trace_new", data);
     }
 
-    public static NewUserTrace GetLodingModuleTraceID(string path)
+    public static NewUserTrace GetLoadingModuleTraceID(string path)
     {
         var arr = path.Split('/');
         string moduleName = arr[3];

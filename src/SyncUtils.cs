@@ -231,10 +231,10 @@ public static class SyncUtils
             dataByJson["money_tech_rate_unit"] = 0;
         }
 
-        if (monsterEntity.outputValueMultipliers.multipliers.TryGetValue(OutputValueMultiplierType.Badge, out var badgInfo))
+        if (monsterEntity.outputValueMultipliers.multipliers.TryGetValue(OutputValueMultiplierType.Badge, out var badgeInfo))
         {
-            dataByJson["badge_rate_count"] = badgInfo.num;
-            dataByJson["badge_rate_unit"] = badgInfo.unit;
+            dataByJson["badge_rate_count"] = badgeInfo.num;
+            dataByJson["badge_rate_unit"] = badgeInfo.unit;
         }
         else
         {

@@ -205,11 +205,11 @@ public static class TechUtils
         }
         else if (buffType >= 300 && buffType <= 310)
         {
-            double wholeMultiplierDiviser = buffValue;
+            double wholeMultiplierDivisor = buffValue;
             if (needFixFeedCostMultiplier)
             {
                 // 在购买时需要修正这里的计算，保证值是正确（因为这里的数据会被保存到存档中做数据计算的用途）
-                wholeMultiplierDiviser = 1 - buffValue;
+                wholeMultiplierDivisor = 1 - buffValue;
             }
             
             // 怪物喂养价格加除
@@ -217,12 +217,12 @@ public static class TechUtils
             {
                 foreach (GameEntity monsterEntity in MonsterUtils.monsterGroup)
                 {
-                    MonsterUtils.AddFeedCostTechMultiplier(monsterEntity, FeedCostMultiplierType.Tech, wholeMultiplierDiviser);
+                    MonsterUtils.AddFeedCostTechMultiplier(monsterEntity, FeedCostMultiplierType.Tech, wholeMultiplierDivisor);
                 }
             }
             else
             {
-                MonsterUtils.AddFeedCostTechMultiplier(MonsterUtils.GetMonster(buffType % 300), FeedCostMultiplierType.Tech, wholeMultiplierDiviser);
+                MonsterUtils.AddFeedCostTechMultiplier(MonsterUtils.GetMonster(buffType % 300), FeedCostMultiplierType.Tech, wholeMultiplierDivisor);
             }
         }
         else if (buffType >= 400 && buffType <= 410)

@@ -272,10 +272,10 @@ public static class UserUtils {
     };
   }
   private static BadgeUnlockParam _SacrificeCount(BadgeConfig cfg) {
-    int sacrificeCont = SacrificeUtils.GetSacrificeTimes();
+    int sacrificeCount = SacrificeUtils.GetSacrificeTimes();
     return new BadgeUnlockParam {
-      desc = (sacrificeCont + "/" + cfg.unlock_param_a),
-      process = (sacrificeCont * 1.0f) / cfg.unlock_param_a,
+      desc = (sacrificeCount + "/" + cfg.unlock_param_a),
+      process = (sacrificeCount * 1.0f) / cfg.unlock_param_a,
     };
   }
   private static BadgeUnlockParam _MonsterLevel(BadgeConfig cfg) {
@@ -797,15 +797,15 @@ public static class UserUtils {
     userEntity.ReplaceSoul(newSoul, newSuperSoul, newRate);
   }
   // 增加神格
-  public static void AddSoul(BigNumber addentNormalSoul, BigNumber addentSuperSoul) {
-    UpdateSoul(GetNormalSoul() + addentNormalSoul, GetSuperSoul() + addentSuperSoul, GetSoulRate());
+  public static void AddSoul(BigNumber addendNormalSoul, BigNumber addendSuperSoul) {
+    UpdateSoul(GetNormalSoul() + addendNormalSoul, GetSuperSoul() + addendSuperSoul, GetSoulRate());
   }
   // 增加轮回倍数
-  public static void AddSoulRate(double addentRate) {
+  public static void AddSoulRate(double addendRate) {
     BigNumber normalSoul = GetNormalSoul();
     BigNumber superSoul = GetSuperSoul();
     double oldRate = GetSoulRate();
-    double newRate = oldRate + addentRate;
+    double newRate = oldRate + addendRate;
     userEntity.ReplaceSoul(normalSoul, superSoul, newRate);
   }
   public static BigNumber GetTotalOutputSpeed() {

@@ -587,10 +587,10 @@ public static class MonsterUtils
        *    = M*C^n*(1+C^1+...+C^t-1)
        *    = M*C^n*(C^t-1)/(C-1)
        **/
-        var uG = monster.monster.config.cost_add;
-        var p2 = _pow(uG, feedTimes) - BigNumber.one;
+        var growth = monster.monster.config.cost_add;
+        var p2 = _pow(growth, feedTimes) - BigNumber.one;
         var result = p1 * p2;
-        var divider = new BigNumber(uG -1, 0);
+        var divider = new BigNumber(growth -1, 0);
         return result / divider;
     }
 
@@ -606,11 +606,11 @@ public static class MonsterUtils
         var weight = monster.weight.value;
         
         var M = monster.monster.config.baseCost;
-        var uG = monster.monster.config.cost_add;
+        var growth = monster.monster.config.cost_add;
         var feedTimes = 0;
         //计算经过n次增长后，钱还剩多少（违背成本*公比^n = 钱）
-        var lastMoneyDivG = _getMoneyDivGrowLeft(money, uG, weight);
-        var divider = new BigNumber(uG - 1.0, 0) / M / multi;
+        var lastMoneyDivG = _getMoneyDivGrowLeft(money, growth, weight);
+        var divider = new BigNumber(growth - 1.0, 0) / M / multi;
         lastMoneyDivG *= divider;
         if (lastMoneyDivG.unit > 100)
         {
@@ -618,7 +618,7 @@ public static class MonsterUtils
         }
         else
         {
-            feedTimes = (int)(Math.Log((lastMoneyDivG.num * Math.Pow( 1000,  lastMoneyDivG.unit )) + 1) / Math.Log(uG));
+            feedTimes = (int)(Math.Log((lastMoneyDivG.num * Math.Pow( 1000,  lastMoneyDivG.unit )) + 1) / Math.Log(growth));
         }
         return feedTimes;
     }

@@ -517,8 +517,8 @@ public static class UserUtils {
       return;
     }
     UserRankLevelConfig currentLevel = nextLevel;
-    UserRankLevelConfig nextLevel2 = UserRankLevelConfigManager.Instance.GetNextRank(currentLevel);
-    userEntity.ReplaceLevelInfo(currentLevel, nextLevel2);
+    UserRankLevelConfig newNextLevel = UserRankLevelConfigManager.Instance.GetNextRank(currentLevel);
+    userEntity.ReplaceLevelInfo(currentLevel, newNextLevel);
   }
 
 

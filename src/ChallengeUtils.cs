@@ -200,7 +200,7 @@ public static class ChallengeUtils
     private static int _calcFinishedChallengeCount()
     {
         int finishedCount = 0;
-        for (int i = 0; i <= 10; i++)
+        for (int i = 0; i <= GameConst.MONSTER_COUNT; i++)
         {
             var finishedIdsList = GetMonsterFinishedChallengeIdList(i);
 

@@ -618,7 +618,7 @@ public static class MonsterUtils
         }
         else
         {
-            feedTimes = (int)(Math.Log((lastMoneyDivG.num * Math.Pow( 1000,  lastMoneyDivG.unit )) + 1) / Math.Log(growth));
+            feedTimes = (int)(Math.Log((lastMoneyDivG.num * Math.Pow( GameConst.UNIT_BASE,  lastMoneyDivG.unit )) + 1) / Math.Log(growth));
         }
         return feedTimes;
     }

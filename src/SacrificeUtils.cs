@@ -26,7 +26,7 @@ public static class SacrificeUtils
     }
     public static BigNumber CalcSacrificeMultiplier(BigNumber normalSoul, BigNumber superSoul, double soulRate)
     {
-        return BigNumber.one + ((normalSoul + superSoul) * (soulRate + 0.02));
+        return BigNumber.one + ((normalSoul + superSoul) * (soulRate + GameConst.SACRIFICE_BASE_MULTIPLIER));
     }
 
     public static BigNumber CalcSoulNumberTotal()
@@ -200,7 +200,7 @@ public static class SacrificeUtils
     {
         SacrificeInfoComponent sacrificeInfo = GetSacrificeInfo();
         sacrificeInfo.todaySpeedUpTimes++;
-        sacrificeInfo.lastTime = sacrificeInfo.lastTime - 10800;
+        sacrificeInfo.lastTime = sacrificeInfo.lastTime - GameConst.HEAVEN_CD_TIME;
         userEntity.ReplaceSacrificeInfo(sacrificeInfo.times, sacrificeInfo.superTimes, sacrificeInfo.todaySpeedUpTimes, sacrificeInfo.lastTime, sacrificeInfo.lastKeepWeightTime, sacrificeInfo.keepWeightFreeTimes);
 
         Singleton<ClientEventManager>.Instance.Update("SACRIFICE_SPEED_UP_COMPLETE", null);

@@ -103,7 +103,7 @@ public static class TechUtils
         {
             // 3.5.0 新增
             // 对历史解锁过的科技要进行价格优惠，优惠为直接0.1%
-            price *= 0.001;
+            price *= GameConst.TECH_REUNLOCK_DISCOUNT;
         }
         return price;
     }

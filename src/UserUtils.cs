@@ -216,7 +216,7 @@ public static class UserUtils {
   }
   private static BadgeUnlockParam _UnlockMonsterCount(BadgeConfig cfg) {
     float current = 0;
-    for (int i = 1; i <= 10; ++i) {
+    for (int i = 1; i <= GameConst.MONSTER_COUNT; ++i) {
       if (MonsterUtils.IsUnlocked(MonsterUtils.GetMonster(i))) {
         current += 1;
       }
@@ -298,7 +298,7 @@ public static class UserUtils {
   }
   private static BadgeUnlockParam _TotalLevel(BadgeConfig cfg) {
     int totalLevel = 0;
-    for (int i = 1; i <= 10; ++i) {
+    for (int i = 1; i <= GameConst.MONSTER_COUNT; ++i) {
       GameEntity monster = MonsterUtils.GetMonster(i);
       if (MonsterUtils.IsUnlocked(monster)) {
         totalLevel += MonsterUtils.GetWeight(monster);
@@ -324,7 +324,7 @@ public static class UserUtils {
   private static void _CheckUnlockMonsterCount(BadgeConfig cfg) {
     if (IsBadgeCollected(cfg.id)) { return; }
     int current = 0;
-    for (int i = 1; i <= 10; ++i) {
+    for (int i = 1; i <= GameConst.MONSTER_COUNT; ++i) {
       if (MonsterUtils.IsUnlocked(MonsterUtils.GetMonster(i))) {
         current += 1;
       }
@@ -399,7 +399,7 @@ public static class UserUtils {
   private static void _CheckTotalLevel(BadgeConfig cfg) {
     if (IsBadgeCollected(cfg.id)) { return; }
     int totalLevel = 0;
-    for (int i = 1; i <= 10; ++i) {
+    for (int i = 1; i <= GameConst.MONSTER_COUNT; ++i) {
       GameEntity monster = MonsterUtils.GetMonster(i);
       if (MonsterUtils.IsUnlocked(monster)) {
         totalLevel += MonsterUtils.GetWeight(monster);
@@ -439,7 +439,7 @@ public static class UserUtils {
     int offline_time = TimeUtil.now - localSaveTime;
     if (offline_time <= 0) { return; }
 
-    if (offline_time < 180)
+    if (offline_time < GameConst.SHOW_OFFLINE_UI_TIME)
     {
       AddMoney(GetTotalOutputSpeed() * offline_time);
     }

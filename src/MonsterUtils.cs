@@ -658,16 +658,14 @@ public static class MonsterUtils
     /// </summary>
     private static BigNumber _getMoneyDivGrowLeft(BigNumber money, double grow, int weight)
     {
-        var w = weight;
-        var m = money;
-        if (w <= 0)
+        if (weight <= 0)
         {
-            return m;
+            return money;
         }
         
-        var preC = _pow(grow, w);
-        m /= preC;
-        return m;
+        var preC = _pow(grow, weight);
+        money /= preC;
+        return money;
     }
 
     /// <summary>

@@ -48,8 +48,7 @@ public static class SacrificeUtils
             return new BigNumber(100.0, 4);
         }
         BigNumber soulQuotient = curNormalSoul / 150.0;
-        BigNumber normalSoulWhenHalfOutput = soulQuotient * soulQuotient * new BigNumber(4.0, 5);
-        return normalSoulWhenHalfOutput;
+        return soulQuotient * soulQuotient * new BigNumber(4.0, 5);
     }
 
     public static SacrificeInfoComponent GetSacrificeInfo()

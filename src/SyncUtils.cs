@@ -169,9 +169,7 @@ public static class SyncUtils
 
     public static string GetSerializedUserOutputInfo()
     {
-        var dataByJson = CreateUserOutputInfoJson();
-        string data = dataByJson.ToString(Formatting.None);
-        return data;
+        return CreateUserOutputInfoJson().ToString(Formatting.None);
     }
 
     private static JObject CreateUserOutputInfoJson()

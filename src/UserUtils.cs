@@ -3,8 +3,8 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 
 public static class UserUtils {
-  public static void UpdateBadgeInfoWithData(global::Newtonsoft.Json.Linq.JObject data) {
-    global::Newtonsoft.Json.Linq.JToken badgeInfoJToken;
+  public static void UpdateBadgeInfoWithData(JObject data) {
+    JToken badgeInfoJToken;
     if (!data.TryGetValue("badge_info", out badgeInfoJToken)) { return; }
     string badgeInfoString = (string) badgeInfoJToken;
     List<int> badgeInfoList;
@@ -20,14 +20,14 @@ public static class UserUtils {
     if (badgeInfoList == null) { return; }
     badgeInfoList.Clear();
     if (string.IsNullOrWhiteSpace(json)) { return; }
-    global::Newtonsoft.Json.Linq.JObject badgeObject = null;
+    JObject badgeObject = null;
     try {
-      badgeObject = global::Newtonsoft.Json.JsonConvert.DeserializeObject(json) as global::Newtonsoft.Json.Linq.JObject;
-    } catch (global::System.Exception e) {
+      badgeObject = Newtonsoft.Json.JsonConvert.DeserializeObject(json) as JObject;
+    } catch (System.Exception e) {
       UnityEngine.Debug.Log(e);
     }
     if (badgeObject == null) { return; }
-    foreach (global::System.Collections.Generic.KeyValuePair<string, global::Newtonsoft.Json.Linq.JToken> kv in badgeObject) {
+    foreach (KeyValuePair<string, JToken> kv in badgeObject) {
       badgeInfoList.Add(int.Parse(kv.Key));
     }
   }
@@ -530,50 +530,50 @@ public static class UserUtils {
     }
   }
 
-  public static void UpdateServerInfoWithData(global::Newtonsoft.Json.Linq.JObject data) {
-    global::Newtonsoft.Json.Linq.JToken isConnectingTestServerJToken;
+  public static void UpdateServerInfoWithData(JObject data) {
+    JToken isConnectingTestServerJToken;
     if (data.TryGetValue("is_test_server", out isConnectingTestServerJToken)) {
       userEntity.isConnectingTestServer = (int)isConnectingTestServerJToken != 0;
     }
   }
-  public static void UpdateAllWithData(global::Newtonsoft.Json.Linq.JObject data) {
+  public static void UpdateAllWithData(JObject data) {
     UpdateNecessaryInfoWithData(data);
-    global::Newtonsoft.Json.Linq.JToken moneyCountJToken, moneyUnitJToken;
+    JToken moneyCountJToken, moneyUnitJToken;
     if (data.TryGetValue("money_count", out moneyCountJToken) &&
         data.TryGetValue("money_unit", out moneyUnitJToken)) {
       userEntity.ReplaceMoney(new BigNumber((double)moneyCountJToken, (int)moneyUnitJToken));
     }
-    global::Newtonsoft.Json.Linq.JToken historyMoneyCountJToken, historyMoneyUnitJToken;
+    JToken historyMoneyCountJToken, historyMoneyUnitJToken;
     if (data.TryGetValue("history_money_count", out historyMoneyCountJToken) &&
         data.TryGetValue("history_money_unit", out historyMoneyUnitJToken)) {
       userEntity.ReplaceHistoryMoney(new BigNumber((double)historyMoneyCountJToken, (int)historyMoneyUnitJToken));
     }
     InitUserLevel();
-    global::Newtonsoft.Json.Linq.JToken buffJToken;
+    JToken buffJToken;
     if (data.TryGetValue("buff", out buffJToken)) {
       userEntity.ReplaceDoubleBuffTime((double)buffJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken parcelTimeJToken;
+    JToken parcelTimeJToken;
     if (data.TryGetValue("double_cd_time", out parcelTimeJToken)) {
       userEntity.ReplaceParcelTime((double)parcelTimeJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken techInfoJToken;
+    JToken techInfoJToken;
     if (data.TryGetValue("money_tech_info", out techInfoJToken)) {
       UpdateTechWithString((string)techInfoJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken historyTechInfoJToken;
+    JToken historyTechInfoJToken;
     if (data.TryGetValue("history_money_tech_info", out historyTechInfoJToken)) {
       UpdateHistoryTechWithString((string)historyTechInfoJToken);
     } else {
       //保底：老玩家用科技信息填充历史解锁
       UpdateHistoryTechWithString((string)techInfoJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken eggCountJToken, eggUnitJToken, eggRateJToken;
+    JToken eggCountJToken, eggUnitJToken, eggRateJToken;
     if (data.TryGetValue("egg_count", out eggCountJToken) &&
         data.TryGetValue("egg_unit", out eggUnitJToken) && 
         data.TryGetValue("egg_rate", out eggRateJToken)) {
       BigNumber superEggCount = BigNumber.zero;
-      global::Newtonsoft.Json.Linq.JToken superEggCountJToken, superEggUnitJToken;
+      JToken superEggCountJToken, superEggUnitJToken;
       if (data.TryGetValue("egg_super_count", out superEggCountJToken) &&
           data.TryGetValue("egg_super_unit", out superEggUnitJToken)) {
         superEggCount = new BigNumber((double)superEggCountJToken, (int)superEggUnitJToken);
@@ -582,81 +582,81 @@ public static class UserUtils {
     }
     UpdateBadgeInfoWithData(data);
   }
-  public static void UpdateNecessaryInfoWithData(global::Newtonsoft.Json.Linq.JObject data) {
+  public static void UpdateNecessaryInfoWithData(JObject data) {
     UpdateUserBaseInfoWithData(data);
-    global::Newtonsoft.Json.Linq.JToken serverTimeJToken;
+    JToken serverTimeJToken;
     if (data.TryGetValue("server_time", out serverTimeJToken)) {
       userEntity.ReplaceServerTime((double)serverTimeJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken diamondJToken;
+    JToken diamondJToken;
     if (data.TryGetValue("diamond_count", out diamondJToken)) {
       userEntity.ReplaceDiamond((int)diamondJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken sacrificeCountJToken, lastHeavenTimeJToken, lastRetainWeightTimeJToken;
+    JToken sacrificeCountJToken, lastHeavenTimeJToken, lastRetainWeightTimeJToken;
     if (data.TryGetValue("sacrifice_times", out sacrificeCountJToken) &&
         data.TryGetValue("last_heaven_time", out lastHeavenTimeJToken) && 
         data.TryGetValue("last_retain_weight_time", out lastRetainWeightTimeJToken)) {
       int superSacrificeCount = 0;
-      global::Newtonsoft.Json.Linq.JToken superSacrificeCountJToken;
+      JToken superSacrificeCountJToken;
       if (data.TryGetValue("super_sacrifice_times", out superSacrificeCountJToken)) {
         superSacrificeCount = (int)superSacrificeCountJToken;
       }
       int todaySpeedTimes = 0;
-      global::Newtonsoft.Json.Linq.JToken todaySpeedTimesToken;
+      JToken todaySpeedTimesToken;
       if (data.TryGetValue("today_speed_times", out todaySpeedTimesToken)) {
         todaySpeedTimes = (int)todaySpeedTimesToken;
       }
       int soulRetainCount = 0;
-      global::Newtonsoft.Json.Linq.JToken soulRetainCountToken;
+      JToken soulRetainCountToken;
       if (data.TryGetValue("sacrifice_keep_weight_free_times", out soulRetainCountToken)) {
         soulRetainCount = (int)soulRetainCountToken;
       }
       userEntity.ReplaceSacrificeInfo((int)sacrificeCountJToken, superSacrificeCount, todaySpeedTimes, (double)lastHeavenTimeJToken, (double)lastRetainWeightTimeJToken, soulRetainCount);
     }
-    global::Newtonsoft.Json.Linq.JToken watchAdsCountJToken;
+    JToken watchAdsCountJToken;
     if (data.TryGetValue("watch_ad_times", out watchAdsCountJToken)) {
       userEntity.ReplaceWatchAdsInfo((int)watchAdsCountJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken shopRateJToken;
+    JToken shopRateJToken;
     if (data.TryGetValue("shop_rate", out shopRateJToken)) {
       MonsterUtils.UpdateOutputValueMultipliersForAll(OutputValueMultiplierType.Shop, new BigNumber((double)shopRateJToken, 0));
     }
 
-    global::Newtonsoft.Json.Linq.JToken canRewardJToken;
+    JToken canRewardJToken;
     if (data.TryGetValue("can_reward", out canRewardJToken)) {
       userEntity.isLoginRewardReceived = (int)canRewardJToken > 0;
     }
-    global::Newtonsoft.Json.Linq.JToken tomorrowTimeJToken;
+    JToken tomorrowTimeJToken;
     if (data.TryGetValue("tomorrow_time", out tomorrowTimeJToken)) {
       userEntity.ReplaceTomorrowTime((double)tomorrowTimeJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken createTimeJToken;
+    JToken createTimeJToken;
     if (data.TryGetValue("create_time", out createTimeJToken)) {
       userEntity.ReplaceCreateTime((double)createTimeJToken);
     }
-    global::Newtonsoft.Json.Linq.JToken isGainGuideJToken;
+    JToken isGainGuideJToken;
     if (data.TryGetValue("is_gain_guide", out isGainGuideJToken)) {
       userEntity.isNewbieGuideRewardReceived = (int)isGainGuideJToken > 0;
     }
   }
-  public static void UpdateUserBaseInfoWithData(global::Newtonsoft.Json.Linq.JObject data) {
+  public static void UpdateUserBaseInfoWithData(JObject data) {
     string openid = GetOpenId();
-    global::Newtonsoft.Json.Linq.JToken openidJToken;
+    JToken openidJToken;
     if (data.TryGetValue("openid", out openidJToken)) {
       openid = (string)openidJToken;
     }
     string userId = userEntity.user.userId;
-    global::Newtonsoft.Json.Linq.JToken userIdJToken;
+    JToken userIdJToken;
     if (data.TryGetValue("user_id", out userIdJToken)) {
       userId = (string)userIdJToken;
     }
     string userName = GetName();
-    global::Newtonsoft.Json.Linq.JToken userNameJToken;
+    JToken userNameJToken;
     if (data.TryGetValue("name", out userNameJToken)) {
       userName = (string)userNameJToken;
     }
     int portraitId = GetPortraitId();
-    global::Newtonsoft.Json.Linq.JToken portraitIdJToken;
+    JToken portraitIdJToken;
     if (data.TryGetValue("portrait_id", out portraitIdJToken)) {
       portraitId = (int)portraitIdJToken;
     }

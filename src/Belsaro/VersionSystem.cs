@@ -295,10 +295,10 @@ namespace Belsaro {
                     www = null;
                 }
             }
-			var m5d_str = version.getMd5();
-			bool need_m5d = !string.IsNullOrEmpty(m5d_str);
+			var md5_str = version.getMd5();
+			bool need_md5 = !string.IsNullOrEmpty(md5_str);
             if (null == file_data || 0 == file_data.Length
-                || (need_m5d && !string.Equals(m5d_str, System.Convert.ToHexString(System.Security.Cryptography.MD5.HashData(file_data)), System.StringComparison.OrdinalIgnoreCase)))
+                || (need_md5 && !string.Equals(md5_str, System.Convert.ToHexString(System.Security.Cryptography.MD5.HashData(file_data)), System.StringComparison.OrdinalIgnoreCase)))
             {
                 _update_client.OnDownloadError(version, max_size_m);
                 yield break;

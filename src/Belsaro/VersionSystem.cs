@@ -378,7 +378,7 @@ namespace Belsaro {
 								streamWriter.Write(data, 0, readSize);
 								count += readSize;
 								progress_refresh_count += readSize;
-								var t = (float)count / (float)file_data.Length;
+								var t = (float)count / file_data.Length;
 								if(progress_refresh_count > progress_refresh_count_max)
 								{
 									progress_refresh_count = 0;

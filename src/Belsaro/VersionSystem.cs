@@ -160,8 +160,7 @@ namespace Belsaro {
 
         public Version extraResVersion()
         {
-            var cur_version = PlayerPrefs.GetString("extra_res_version");
-            return new Version(cur_version);
+            return new Version(PlayerPrefs.GetString("extra_res_version"));
         }
 
         public bool checkExtraResVersion()
@@ -417,8 +416,7 @@ namespace Belsaro {
             this.ClearDynamicDll();
             foreach (var item in dll_file_list)
             {
-                var dll_file_info = new FileInfo(item);
-                this.UpdateDynamicDll(dll_file_info);
+                this.UpdateDynamicDll(new FileInfo(item));
             }
 
 			//save version

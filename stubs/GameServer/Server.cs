@@ -123,7 +123,7 @@ namespace GameServer
             return form;
         }
 
-        // S0: no envelope; the client reads need_upgrade and upgrade_url at the top level.
+        // No envelope; the client reads need_upgrade and upgrade_url at the top level.
         JObject CheckForceUpgrade(Dictionary<string, string> form)
         {
             form.TryGetValue("version", out string version);
@@ -285,7 +285,7 @@ namespace GameServer
             return info;
         }
 
-        // S3: what the client sends replaces what it owns; diamonds and sacrifice fields stay the server's.
+        // What the client sends replaces what it owns; diamonds and sacrifice fields stay the server's.
         static void Sync(User user, Dictionary<string, string> form)
         {
             foreach (string key in new[] { "user_attr", "user_output_attr" })
@@ -309,7 +309,7 @@ namespace GameServer
             }
         }
 
-        // S5, as the client's local rule: techs cleared, souls from history money, cool-down restarts; weights kept.
+        // As the client's local rule: techs cleared, souls from history money, cool-down restarts; weights kept.
         static void Sacrifice(User user, bool isSuper, int now)
         {
             JObject d = user.Data;
@@ -333,7 +333,7 @@ namespace GameServer
             d["last_heaven_time"] = (double)now;
         }
 
-        // S7: the day's first speed-up is the free (ad) one; later ones cost diamonds for the remaining minutes.
+        // The day's first speed-up is the free (ad) one; later ones cost diamonds for the remaining minutes.
         static JObject SpeedUp(User user, int now)
         {
             JObject d = user.Data;

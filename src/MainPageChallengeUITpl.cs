@@ -250,7 +250,7 @@ public class MainPageChallengeUITpl : UIBinderGenerator.MainPageChallengeUITplGe
         Belsaro.Singleton<ParticleEffectManager>.Instance.PlayEffect(ParticleEffectName.tupownzi_Effect, c_panel_bottom);
         c_text_breakthrough_buff_effect.text = c_text_breakthrough_buff.text;
         _text_breakthrough_buff_effect.Play("juexing_shuzi_01");
-        Belsaro.Singleton<ParticleEffectManager>.Instance.PlayEffect((ParticleEffectName)17 + selectedMonster.monster.id, c_image_bg.transform, () => {
+        Belsaro.Singleton<ParticleEffectManager>.Instance.PlayEffect((ParticleEffectName)GameConst.BREAK_THROUGH_START_NUM_PRE + selectedMonster.monster.id, c_image_bg.transform, () => {
             DoBreakthrough();
             CheckSelectorRedDot();
             _particle_showed = false;

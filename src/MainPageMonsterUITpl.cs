@@ -61,7 +61,7 @@ public class MainPageMonsterUITpl : UIBinderGenerator.MainPageMonsterUITplGen
         MonsterItemPool.Instance.Despawn(_listMonsters, c_pool_monster_item);
 
         // 以10个为基础，不随一转二转而增加
-        for (int i = 1; i <= 10; i++)
+        for (int i = 1; i <= GameConst.MONSTER_COUNT; i++)
         {
             var info = MonsterUtils.GetMonster(i);
             if (info == null)

@@ -21,7 +21,7 @@ public class MainPageTechUITpl :
     #region Show System
 
     // 科技研究，只有第3次飞升后才
-    private bool _showOneKey => SacrificeUtils.GetSacrificeTimes() >= 3;
+    private bool _showOneKey => SacrificeUtils.GetSacrificeTimes() >= GameConst.SHOW_FAST_TECH_HEAVEN_TIMES;
 
     #endregion
 

@@ -274,7 +274,7 @@ public class MainUIScene : UIBinderGenerator.MainUISceneGen, IMoneyListener, IDi
 
     private void RegisterScheduler()
     {
-        Scheduler.FromInstance().CreateScheduler("SCHEDUER_KEY_LOG_ONLINE_INFO", LogUtils.LogOnlineInfo, 90f, repeat: 0, delay: 90);
+        Scheduler.FromInstance().CreateScheduler("SCHEDUER_KEY_LOG_ONLINE_INFO", LogUtils.LogOnlineInfo, GameConst.ONLINE_TIME_INTERVAL, repeat: 0, delay: GameConst.ONLINE_TIME_INTERVAL);
     }
 
     /// <summary>

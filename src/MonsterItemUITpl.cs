@@ -383,7 +383,7 @@ public class MonsterItemUITpl : UIBinderGenerator.MonsterItemUITplGen, IFoldingS
 
                 ParticleEffectManager.Instance.PlayEffect(ParticleEffectName.jiesuo_Effect_2, bone_slot, () =>
                 {
-                    ParticleEffectManager.Instance.PlayEffect((ParticleEffectName)(33 + MonsterId), c_effect_unlock_desc, null);
+                    ParticleEffectManager.Instance.PlayEffect((ParticleEffectName)(GameConst.UNLOCK_TEXT_EFFECT_NUM_PRE + MonsterId), c_effect_unlock_desc, null);
                     monster_spine.gameObject.SetActive(true);
                 });
             }

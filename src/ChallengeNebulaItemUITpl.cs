@@ -118,7 +118,7 @@ public class ChallengeNebulaItemUITpl : ChallengeNebulaItemUITplGen
             }
             else
             {
-                processRate = (float) (monsterWeight - startWeight) / (endWeight - startWeight);
+                processRate = (monsterWeight - startWeight) / (endWeight - startWeight);
             }
 
             ChallengeNebulaLineUITpl nebulaLineUITpl = ChallengeNebulaLinePool.Instance.Spawn(c_panel_nebula_lines);

@@ -200,7 +200,7 @@ public class MonsterItemUITpl : UIBinderGenerator.MonsterItemUITplGen, IFoldingS
         if (nextChallenge != null) challengeNextWeight = nextChallenge.weight;
         if (nextBreakthroughConfig != null && (nextChallenge == null || nextBreakthroughConfig.weight < challengeNextWeight)) challengeNextWeight = nextBreakthroughConfig.weight;
 
-        float intervalLength = (float)(challengeNextWeight - challengeCurrentWeight);
+        float intervalLength = challengeNextWeight - challengeCurrentWeight;
 
         if (intervalLength <= 0)
             intervalLength = 0.001f;

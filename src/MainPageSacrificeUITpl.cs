@@ -182,8 +182,7 @@ public class MainPageSacrificeUITpl : UIBinderGenerator.MainPageSacrificeUITplGe
 
             BigNumber moneyOutputSpeed = UserUtils.GetTotalOutputSpeed();
 
-            BigNumber sacrificeNeedsMinute = moneyNeedCount / moneyOutputSpeed;
-            double sacrificeNeedsSecond = sacrificeNeedsMinute.ToDouble();
+            double sacrificeNeedsSecond = (moneyNeedCount / moneyOutputSpeed).ToDouble();
 
             string timeLabelString;
             string timeRemainingString;

@@ -189,10 +189,8 @@ public class MainUIScene : UIBinderGenerator.MainUISceneGen, IMoneyListener, IDi
         {
             return;
         }
-        int big_level = level.big_level;
-        string smallLevelStr = level.small_level;
 
-        c_text_user_level.text = Lang.Get("PPX_HEAVEN_" + big_level) + smallLevelStr;
+        c_text_user_level.text = Lang.Get("PPX_HEAVEN_" + level.big_level) + level.small_level;
     }
 
     public void UpdateScoreView()

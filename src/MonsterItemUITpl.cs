@@ -265,13 +265,11 @@ public class MonsterItemUITpl : UIBinderGenerator.MonsterItemUITplGen, IFoldingS
 
         if (_outputBursting)
         {
-            var speed = Monster.output.valuePerSecond;
-            c_text_output_speed.text = speed.ToLocalizedString() + "/" + Lang.Get("SECOND");
+            c_text_output_speed.text = Monster.output.valuePerSecond.ToLocalizedString() + "/" + Lang.Get("SECOND");
         }
         else
         {
-            var value = Monster.output.value;
-            c_text_output_speed.text = value.ToLocalizedString();
+            c_text_output_speed.text = Monster.output.value.ToLocalizedString();
         }
     }
 

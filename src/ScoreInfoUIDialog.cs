@@ -37,10 +37,7 @@ public class ScoreInfoUIDialog : UIBinderGenerator.ScoreInfoUIDialogGen
         var userRankLevelConfig = UserUtils.GetCurrentLevel();
         if (userRankLevelConfig == null) return;
 
-        var big_level = userRankLevelConfig.big_level;
-        var small_level = userRankLevelConfig.small_level;
-
-        c_text_user_level.text = Lang.Get("PPX_HEAVEN_" + big_level) + small_level;
+        c_text_user_level.text = Lang.Get("PPX_HEAVEN_" + userRankLevelConfig.big_level) + userRankLevelConfig.small_level;
 
         var score = (int)Math.Floor(UserUtils.GetScore());
         c_text_score.text = score.ToString();

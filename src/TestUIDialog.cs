@@ -70,8 +70,7 @@ public class TestUIDialog : UIBinderGenerator.TestUIDialogGen
     {
         if (data.TryGetValue("diamond_count", out var diamond_count))
         {
-            var val = (int)diamond_count;
-            userEntity.ReplaceDiamond(val);
+            userEntity.ReplaceDiamond((int)diamond_count);
 
             CloseDialog();
         }
@@ -99,8 +98,7 @@ public class TestUIDialog : UIBinderGenerator.TestUIDialogGen
         CheckInputParam();
         if (_param > 0 && _param < 100)
         {
-            var offset = _param * 3600;
-            GameGlobal.offline_time = offset;
+            GameGlobal.offline_time = _param * 3600;
             if (GameGlobal.offline_time > 0)
             {
                 CloseDialog();

@@ -45,10 +45,10 @@ public class ChallengeNebulaLineUITpl : ChallengeNebulaLineUITplGen
         Vector2 vecDistance = endPoint - startPoint;
         Vector2 vecCenter = (startPoint + endPoint) / 2;
         float magnitude = vecDistance.magnitude;
-        float radian = Mathf.Atan2(vecDistance.y, vecDistance.x) * Mathf.Rad2Deg;
+        float degrees = Mathf.Atan2(vecDistance.y, vecDistance.x) * Mathf.Rad2Deg;
 
         rectTransform.anchoredPosition = vecCenter;
         rectTransform.localScale = new Vector3(magnitude * 0.01f, 1, 1);
-        rectTransform.localRotation = Quaternion.Euler(0f, 0f, radian);
+        rectTransform.localRotation = Quaternion.Euler(0f, 0f, degrees);
     }
 }

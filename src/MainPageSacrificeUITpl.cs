@@ -80,13 +80,13 @@ public class MainPageSacrificeUITpl : UIBinderGenerator.MainPageSacrificeUITplGe
             return;
         }
 
-        bool soulView = UpdateCircleView();
-        bool infoView = UpdateInfoView();
+        bool timePassed = UpdateCircleView();
+        bool enoughMoney = UpdateInfoView();
 
-        bool isSacrificing = soulView && infoView;
-        c_button_do_sacrifice.interactable = isSacrificing;
-        c_image_do_sacrifice_disabled.enabled = !isSacrificing;
-        _effect.gameObject.SetActive(isSacrificing);
+        bool canSacrifice = timePassed && enoughMoney;
+        c_button_do_sacrifice.interactable = canSacrifice;
+        c_image_do_sacrifice_disabled.enabled = !canSacrifice;
+        _effect.gameObject.SetActive(canSacrifice);
     }
 
     void UpdateMonsterItems()

@@ -245,11 +245,11 @@ public class MonsterItemUITpl : UIBinderGenerator.MonsterItemUITplGen, IFoldingS
         if (Monster == null)
             return;
 
-        int m_second = (int)Math.Ceiling(Monster.output.time - Monster.outputProceed.proceededTime);
+        int remainingSeconds = (int)Math.Ceiling(Monster.output.time - Monster.outputProceed.proceededTime);
 
-        if (m_second > 0)
+        if (remainingSeconds > 0)
         {
-            TimeSpan ts = new TimeSpan(0, 0, m_second);
+            TimeSpan ts = new TimeSpan(0, 0, remainingSeconds);
             c_text_output_countdown.text = ts.ToString(@"hh\:mm\:ss");
         }
 

@@ -146,12 +146,12 @@ public class OperationGuideUIDialog : UIBinderGenerator.OperationGuideUIDialogGe
 
         float rootW = canvasRectransform.sizeDelta.x;
         float rootH = canvasRectransform.sizeDelta.y;
-        var highlightSize = c_indicator_highlight_area.anchoredPosition;
-        var highlightPos = c_indicator_highlight_area.sizeDelta;
-        float rootTopY = highlightSize.y - highlightPos.y / 2f;
-        float rootBottomY = rootH - rootTopY - highlightPos.y;
-        float rootLeftX = highlightSize.x - highlightPos.x / 2f;
-        float rootRightX = rootW - rootLeftX - highlightPos.x;
+        var highlightPos = c_indicator_highlight_area.anchoredPosition;
+        var highlightSize = c_indicator_highlight_area.sizeDelta;
+        float rootTopY = highlightPos.y - highlightSize.y / 2f;
+        float rootBottomY = rootH - rootTopY - highlightSize.y;
+        float rootLeftX = highlightPos.x - highlightSize.x / 2f;
+        float rootRightX = rootW - rootLeftX - highlightSize.x;
 
         var bottomRt = c_image_mask_bottom.rectTransform;
         var topRt = c_image_mask_top.rectTransform;
@@ -160,10 +160,10 @@ public class OperationGuideUIDialog : UIBinderGenerator.OperationGuideUIDialogGe
 
         bottomRt.sizeDelta = new Vector2(bottomRt.sizeDelta.x, rootTopY);
         topRt.sizeDelta = new Vector2(topRt.sizeDelta.x, rootBottomY);
-        leftRt.anchoredPosition = new Vector2(0, highlightSize.y);
-        leftRt.sizeDelta = new Vector2(rootLeftX, highlightPos.y);
-        rightRt.anchoredPosition = new Vector2(0, highlightSize.y);
-        rightRt.sizeDelta = new Vector2(rootRightX, highlightPos.y);
+        leftRt.anchoredPosition = new Vector2(0, highlightPos.y);
+        leftRt.sizeDelta = new Vector2(rootLeftX, highlightSize.y);
+        rightRt.anchoredPosition = new Vector2(0, highlightPos.y);
+        rightRt.sizeDelta = new Vector2(rootRightX, highlightSize.y);
     }
 
     private void SetupBubble(){

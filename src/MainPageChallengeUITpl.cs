@@ -30,7 +30,7 @@ public class MainPageChallengeUITpl : UIBinderGenerator.MainPageChallengeUITplGe
         scrollSnap = c_scrollview_monster_nebula.GetComponent<SimpleScrollSnap>();
         _effect = c_panel_bottom.Find("Effect");
         _mask_breakthrough_anim = c_mask_breakthrouth.transform.GetComponent<Animator>();
-        _text_breakthrough_buff_effect = c_text_breakthrough_buff_effect.GetComponent<Animator>();
+        _text_breakthrough_buff_effect_anim = c_text_breakthrough_buff_effect.GetComponent<Animator>();
     }
 
     protected override void OnDestroy() {
@@ -235,7 +235,7 @@ public class MainPageChallengeUITpl : UIBinderGenerator.MainPageChallengeUITplGe
     }
     bool _particle_showed;
     Animator _mask_breakthrough_anim;
-    Animator _text_breakthrough_buff_effect;
+    Animator _text_breakthrough_buff_effect_anim;
 
     protected override void _OnClickButton_start_breakthrough() {
         if (_particle_showed)
@@ -249,7 +249,7 @@ public class MainPageChallengeUITpl : UIBinderGenerator.MainPageChallengeUITplGe
         Belsaro.Singleton<ParticleEffectManager>.Instance.PlayEffect(ParticleEffectName.qianghuadianji_Effect, _effect);
         Belsaro.Singleton<ParticleEffectManager>.Instance.PlayEffect(ParticleEffectName.tupownzi_Effect, c_panel_bottom);
         c_text_breakthrough_buff_effect.text = c_text_breakthrough_buff.text;
-        _text_breakthrough_buff_effect.Play("juexing_shuzi_01");
+        _text_breakthrough_buff_effect_anim.Play("juexing_shuzi_01");
         Belsaro.Singleton<ParticleEffectManager>.Instance.PlayEffect((ParticleEffectName)GameConst.BREAK_THROUGH_START_NUM_PRE + selectedMonster.monster.id, c_image_bg.transform, () => {
             DoBreakthrough();
             CheckSelectorRedDot();

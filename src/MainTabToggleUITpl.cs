@@ -11,7 +11,7 @@ public class MainTabToggleUITpl : UIBinderGenerator.MainTabToggleUITplGen, IRedD
     
     public bool isSelected => c_toggle_icon.isOn;
 
-    public void SetTargetPageType(UITemplate page)
+    public void SetTargetPage(UITemplate page)
     {
         targetPage = page;
     }

@@ -135,11 +135,11 @@ public class MainUIScene : UIBinderGenerator.MainUISceneGen, IMoneyListener, IDi
         tabToggleSacrifice = c_maintab_sacrifice.gameObject.AddComponent<MainTabToggleUITpl>();
         tabToggleBadge = c_maintab_badge.gameObject.AddComponent<MainTabToggleUITpl>();
 
-        tabToggleMonsters.SetTargetPageType(pageMonster);
-        tabToggleTech.SetTargetPageType(pageTech);
-        tabToggleChallenge.SetTargetPageType(pageChallenge);
-        tabToggleSacrifice.SetTargetPageType(pageSacrifice);
-        tabToggleBadge.SetTargetPageType(pageBadge);
+        tabToggleMonsters.SetTargetPage(pageMonster);
+        tabToggleTech.SetTargetPage(pageTech);
+        tabToggleChallenge.SetTargetPage(pageChallenge);
+        tabToggleSacrifice.SetTargetPage(pageSacrifice);
+        tabToggleBadge.SetTargetPage(pageBadge);
 
         tabToggleMap[MainPageType.Monsters] = tabToggleMonsters;
         tabToggleMap[MainPageType.Tech] = tabToggleTech;

@@ -86,9 +86,7 @@ public class MainPageMonsterUITpl : UIBinderGenerator.MainPageMonsterUITplGen
         var canvas = rectTransform.GetCanvas();
         if (canvas == null)
             return;
-        const float HEIGHT_SHRINK = 125;
-        const float HEIGHT_EXPRESS_MINUS = 113;
-        float decorationsHeight = HEIGHT_SHRINK + HEIGHT_EXPRESS_MINUS;
+        float decorationsHeight = UIConst.MainTopViewHeight + UIConst.MainBottomViewHeight;
 
         //获取父画布，即屏幕高度
         float canvasHeight = ((RectTransform)canvas.transform).sizeDelta.y;

@@ -143,7 +143,7 @@ public class MainPageSacrificeUITpl : UIBinderGenerator.MainPageSacrificeUITplGe
         BigNumber sacrificeNeedCount;
         if (sacrificeInfo.times == 0)
         {
-            sacrificeNeedCount = new BigNumber(100.0, 4);
+            sacrificeNeedCount = new BigNumber(GameConst.FIRST_HEAVEN_COUNT, GameConst.FIRST_HEAVEN_UNIT);
         }
         else
         {

@@ -27,7 +27,7 @@ public class NetWaitingUI : SingletonBehaviour<NetWaitingUI>
         canvas.overrideSorting = true;
         // The override sorting with a high order and the added GraphicRaycaster let the
         // half-transparent mask draw over other UI and catch its clicks.
-        canvas.sortingOrder = 2000;
+        canvas.sortingOrder = UIConst.SortingOrder_NetWaiting;
         canvas.renderMode = RenderMode.ScreenSpaceOverlay;
         go.AddComponent<GraphicRaycaster>();
 

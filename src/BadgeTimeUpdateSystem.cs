@@ -16,8 +16,6 @@ public class BadgeTimeUpdateSystem : IExecuteSystem
 
     private void UpdateCooldown()
     {
-        var totalTime = 1f;
-
         if (!_context.hasBadgeTimeCheck)
         {
             _context.SetBadgeTimeCheck(0);
@@ -25,7 +23,7 @@ public class BadgeTimeUpdateSystem : IExecuteSystem
 
         var timeCheckEntity = _context.badgeTimeCheckEntity;
 
-        if (timeCheckEntity.badgeTimeCheck.value >= totalTime)
+        if (timeCheckEntity.badgeTimeCheck.value >= GameConst.BADGE_UPDATE_INTERVAL)
         {
             UserUtils.CheckBadge();
             _context.ReplaceBadgeTimeCheck(0);

@@ -164,7 +164,7 @@ public class RedDotCheckManager : Singleton<RedDotCheckManager>
         BigNumber sacrificeNeedCount;
         if (sacrificeInfo.times == 0)
         {
-            sacrificeNeedCount = new BigNumber(100.0, 4);
+            sacrificeNeedCount = new BigNumber(GameConst.FIRST_HEAVEN_COUNT, GameConst.FIRST_HEAVEN_UNIT);
         }
         else
         {

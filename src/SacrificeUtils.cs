@@ -45,7 +45,7 @@ public static class SacrificeUtils
         BigNumber curNormalSoul = UserUtils.GetNormalSoul();
         if (curNormalSoul <= BigNumber.zero)
         {
-            return new BigNumber(100.0, 4);
+            return new BigNumber(GameConst.FIRST_HEAVEN_COUNT, GameConst.FIRST_HEAVEN_UNIT);
         }
         BigNumber soulQuotient = curNormalSoul / 150.0;
         return soulQuotient * soulQuotient * new BigNumber(4.0, 5);

@@ -206,8 +206,9 @@ public static class UserUtils {
   public static bool CheckBadgeIsNew(BadgeConfig cfg) {
     string newBadgeIdStr = Belsaro.LocalSave.GetString(GetOpenId() + "_new_badge", "");
     if (!string.IsNullOrWhiteSpace(newBadgeIdStr)) {
-      if (("|" + newBadgeIdStr).Contains("|" + cfg.id + "|")) {
-        newBadgeIdStr = ("|" + newBadgeIdStr).Replace("|" + cfg.id + "|", "|");
+      string delimitedIds = "|" + newBadgeIdStr, delimitedId = "|" + cfg.id + "|";
+      if (delimitedIds.Contains(delimitedId)) {
+        newBadgeIdStr = delimitedIds.Replace(delimitedId, "|");
         Belsaro.LocalSave.SetString(GetOpenId() + "_new_badge", newBadgeIdStr);
         return true;
       }
